@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.Management;
 using BrasaToCommon;
 using System.Linq;
-using BrasaToCommon.i1d3Photometer;
+using static BrasaToCommon.i1d3Photometer;
 using ConfigFileUtils;
 using Microsoft.Win32.TaskScheduler;
 using System.Net.NetworkInformation;

@@ -1,12 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using static BrasaToCommon.DisplayDetails;
-using static BrasaToCommon.GammaLCS;
-using static BrasaToCommon.HelperRoutines;
-using static BrasaToCommon.RegistryRoutines;
-using static BrasaToCommon.DataManipulation;
-using static BrasaToCommon.ColorSpaceConv;
 using System.Security.Cryptography;
 
 namespace BrasaToCommon

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Numerics;
-using static BrasaToCommon.GammaLCS;
 
 namespace BrasaToCommon
 {

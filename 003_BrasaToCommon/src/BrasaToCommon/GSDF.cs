@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ConfigFileUtils;
-using i1d3Photometer;
+using static BrasaToCommon.i1d3Photometer;
 using MathNet.Numerics.LinearAlgebra;
 using System.Runtime.InteropServices;
 using Newtonsoft.Json;

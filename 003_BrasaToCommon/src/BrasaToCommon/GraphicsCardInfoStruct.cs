@@ -1,4 +1,3 @@
-using LicenceClass;
 
 namespace BrasaToCommon
 {

@@ -8,5 +8,5 @@ namespace BrasaToCommon
     /// Expired: time expired
     /// </summary>
     public enum IsSubscription
-    { True, False, Unverified, Expired };
+    { True, False, Unverified, Expired, No = False };
 }

@@ -5,8 +5,6 @@ using System.Threading.Tasks;
 using Newtonsoft.Json;
 using System.Net.Http;
 using System.IO;
-using LicenceClass;
-using SharedUtilitiesClassLibrary;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Text;
