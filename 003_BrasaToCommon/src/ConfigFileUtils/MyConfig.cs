@@ -73,6 +73,9 @@ namespace ConfigFileUtils
         public bool LoadAppSetting()
         {
             KeyValuePair<string, string> NewKeyVal = new KeyValuePair<string, string>();
+            // Mono drops the whole appSettings section when an unchanged configuration is saved,
+            // so the file is saved only when a key was added.
+            bool Added = false;
 
             try
             {
@@ -98,6 +101,7 @@ namespace ConfigFileUtils
                         // a static property of that same name. Otherwise the cast or SetValue
                         // throws, or the lookup above never finds the key that was written.
                         NotDefaultConfig.AppSettings.Settings.Add(NewKeyVal.Key, NewKeyVal.Value);
+                        Added = true;
                         // put this value into the property
                         typeof(ConfigAppSettings).GetProperty(info.Name).SetValue(null, NewKeyVal.Value, null);
                     }
@@ -111,7 +115,7 @@ namespace ConfigFileUtils
                 }
 
                 // save config file and refresh the section that we changed
-                NotDefaultConfig.Save(ConfigurationSaveMode.Modified);
+                if (Added) NotDefaultConfig.Save(ConfigurationSaveMode.Modified);
                 // Drops the cached appSettings so the next ConfigurationManager read comes from
                 // disk.
                 ConfigurationManager.RefreshSection(NotDefaultConfig.AppSettings.SectionInformation.Name);
@@ -154,12 +158,12 @@ namespace ConfigFileUtils
                     // the caller's default.
                     settings.Add(key, KeyDefault); // muct add it
                     value = KeyDefault;
+                    // Saved only when the key was added: Mono drops the whole appSettings section
+                    // when an unchanged configuration is saved.
+                    NotDefaultConfig.Save(ConfigurationSaveMode.Modified);
                 }
                 else value = settings[key].Value;
 
-                // With ConfigurationSaveMode.Modified nothing is written when the key already
-                // existed and nothing changed.
-                NotDefaultConfig.Save(ConfigurationSaveMode.Modified);
                 ConfigurationManager.RefreshSection(NotDefaultConfig.AppSettings.SectionInformation.Name);
                 NotDefaultConfig = null;
                 return value;

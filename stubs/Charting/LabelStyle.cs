@@ -1,0 +1,5 @@
+// Stand-in for the chart renderer: see Chart.cs.
+namespace System.Windows.Forms.DataVisualization.Charting
+{
+    public class LabelStyle : Grid { }
+}
