@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using SystemTrayApp.Properties;
+using PeldeFenApplyCal.Properties;
 using System.Linq;
 using BrasaToCommon;
 using ConfigFileUtils;
@@ -388,10 +388,10 @@ namespace PeldeFenApplyCal
                 BalloonTipText = "Radiology display calibration due"
             };
 
-            // Sleeps slightly longer than the tip timeout before disposing, because disposing the
-            // icon removes its balloon. The message loop is blocked during the sleep.
+            // Waits slightly longer than the tip timeout before disposing, because disposing the
+            // icon removes its balloon.
             notification.ShowBalloonTip(5000);
-            System.Threading.Thread.Sleep(6000);
+            WaitShowingBalloon(6000);
 
             notification.Dispose();         // release the balloon for next time
 
@@ -412,7 +412,7 @@ namespace PeldeFenApplyCal
             };
 
             notification.ShowBalloonTip(5000);
-            System.Threading.Thread.Sleep(6000);
+            WaitShowingBalloon(6000);
 
             notification.Dispose();         // release the balloon for next time
 
@@ -445,7 +445,7 @@ namespace PeldeFenApplyCal
 
             notification.ShowBalloonTip(10000);
             // Slightly longer than the 10-second tip timeout.
-            System.Threading.Thread.Sleep(10100);
+            WaitShowingBalloon(10100);
 
             notification.Dispose();         // release the balloon for next time
 
@@ -520,7 +520,7 @@ namespace PeldeFenApplyCal
 
 
             notification.ShowBalloonTip(6000);
-            System.Threading.Thread.Sleep(6100);
+            WaitShowingBalloon(6100);
 
             notification.Dispose();         // release the balloon for next time
 
@@ -542,9 +542,9 @@ namespace PeldeFenApplyCal
             };
 
             notification.ShowBalloonTip(5000);
-            // Sleeps just past the 5-second tip timeout so the balloon shows before the icon is
+            // Waits just past the 5-second tip timeout so the balloon shows before the icon is
             // disposed.
-            System.Threading.Thread.Sleep(5100);
+            WaitShowingBalloon(5100);
 
 
             notification.Dispose();         // release the balloon for next time
@@ -556,6 +556,16 @@ namespace PeldeFenApplyCal
             FormActivateLicence FormAct = new FormActivateLicence();
             // Non-modal; each click opens another activation form.
             FormAct.Show();
+        }
+
+        /// <summary>
+        /// Waits while the messages go on being handled, so the balloon is drawn and its click
+        /// reaches ActLic before the icon is disposed.
+        /// </summary>
+        static void WaitShowingBalloon(int Milliseconds)
+        {
+            for (DateTime End = DateTime.Now.AddMilliseconds(Milliseconds); DateTime.Now < End; System.Threading.Thread.Sleep(50))
+                Application.DoEvents();
         }
 
         /// <summary>

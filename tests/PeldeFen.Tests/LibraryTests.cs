@@ -110,7 +110,7 @@ namespace PeldeFen.Tests
             DisplayHistConfig hc = new DisplayHistConfig(ConfigNames.Calibration);
             hc.AddDisplayHistSection();
             hc.AddUniformityHistSection();
-            string Date = DateTime.Now.Ticks.ToString();
+            string Date = DateTime.Now.ToString();
             hc.UpdateDisplayHist(Date, "1", "TestDisplay", "0.2", "1", "300", "5", "0.01");
             hc.UpdateUniformityHist(Date, "1", "TestDisplay", "12");
             DisplayHistConfig read = new DisplayHistConfig(ConfigNames.PeldeFen);
