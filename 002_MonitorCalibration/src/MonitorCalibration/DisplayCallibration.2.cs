@@ -231,7 +231,7 @@ namespace MonitorCalibration
                     // their lengths can differ.
                     gsdf[i].Cal.InitialiseLumData(Patches.Set()[SelectedGreyPatchCalSet].GreyPatchs.Length);
                     gsdf[i].Check.InitialiseLumData(Patches.Set()[SelectedGreyPatchCheckSet].GreyPatchs.Length);
-                    gsdf[i].OptimisedFor8Bit = checkBox8BitDepth.Checked;
+                    gsdf[i].OptimisedFor8Bit = ConfigAppSettings.checkBox8BitDepth == "True";
                 }
 
 

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Linq;
 using static BrasaToCommon.DisplayCalStandardsClass;
-using BrasaToCommon.Globals;
+using static BrasaToCommon.Globals;
 using static ConfigFileUtils.DisplaysConfig;
 using ConfigFileUtils;
 using BrasaToCommon;
@@ -480,7 +480,7 @@ namespace MonitorCalibration
                     // Non-positive dL/L points are skipped so they are not plotted on the log
                     // scale.
                     if (gsdf.Cal.dL_LMeasured[i] > 0)
-                        ChartCR.Series["dL_LCal"].Points.AddXY(gsdf.Cal.dL_LMeasured[i], gsdf.Cal.dL_LMeasured[i]);
+                        ChartCR.Series["dL_LCal"].Points.AddXY(gsdf.Cal.dL_LJND[i], gsdf.Cal.dL_LMeasured[i]);
                 }
             }
 

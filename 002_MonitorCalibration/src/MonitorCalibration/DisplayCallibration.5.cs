@@ -7,7 +7,6 @@ using Microsoft.Win32;
 using Newtonsoft.Json;
 using System.Security.AccessControl;
 using System.Security.Principal;
-using MonitorSupportFunctions;
 using BrasaToCommon;
 using Microsoft.Win32.TaskScheduler;
 using System.Media;

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.IO;
-using static BrasaToCommon.DDLmGLogCalc;
 using BrasaToCommon;
 
 using static BrasaToCommon.DisplayCalStandardsClass;
@@ -16,7 +15,6 @@ using MonitorCalibration.Properties;
 using System.Management;
 using System.Drawing.Printing;
 using System.Drawing.Text;
-using ReportViewer;
 using Microsoft.Win32.TaskScheduler;
 
 using System.Runtime.InteropServices;

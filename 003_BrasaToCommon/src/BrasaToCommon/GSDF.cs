@@ -130,7 +130,7 @@ namespace BrasaToCommon
                     lumRatioMeasured = LDashMaxMeas / LDashMinMeas;
                 else
                     return null;
-                if (lumRatioMeasured == 0)
+                if (lumRatioMeasured == null || lumRatioMeasured == 0)
                     return null;
 
                 return GammaMathClass.ScaledRound((double)lumRatioMeasured,4);

@@ -70,6 +70,8 @@ namespace BrasaToCommon
             stream.Seek(0, SeekOrigin.Begin);
             // The stream is rewound first so the player reads the header from byte 0.
             soundPlayer = new System.Media.SoundPlayer(stream);
+            // Loaded now, since the stream is closed below while Play may still be reading it
+            soundPlayer.Load();
             soundPlayer.Play();
 
             writer.Close();

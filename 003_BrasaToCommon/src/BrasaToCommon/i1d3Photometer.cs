@@ -108,6 +108,8 @@ namespace BrasaToCommon
         static extern i1d3Status_t i1d3GetCalibration(IntPtr devHndl, out IntPtr cal);
         [DllImport(I1D3_DLL)]
         static extern i1d3Status_t i1d3MeasureXYZ(IntPtr devHndl, i1d3LumUnits_t lumUnits, i1d3MeasMode_t measMode, out i1d3XYZCIE1931 XYZ, out int intTime);
+        [DllImport(I1D3_DLL)]
+        static extern i1d3Status_t i1d3MeasureAmbient(IntPtr devHndl, out double lux);
 
         public IntPtr i1d3Handle;
         public List<CalEntryDesc> PhotomCalList = new List<CalEntryDesc>();
@@ -194,6 +196,15 @@ namespace BrasaToCommon
             Yxy = new i1d3YxyCIE1931() { Y = XYZ.Y, x = Sum > 0 ? XYZ.X / Sum : 0, y = Sum > 0 ? XYZ.Y / Sum : 0 };
             RGB = ConvertXYZtoRGB(XYZ);
             return Status;
+        }
+
+        /// <summary>
+        /// The illuminance in lux falling on the photometer. It needs the diffusor over the lens;
+        /// without it the status is i1d3ErrorIntTimePolarizer.
+        /// </summary>
+        public i1d3Status_t i1d3PMeasureAmbient(IntPtr DevHndl, out double Lux)
+        {
+            return i1d3MeasureAmbient(DevHndl, out Lux);
         }
 
         public i1d3Status_t i1d3PDeviceClose(IntPtr DevHndl)

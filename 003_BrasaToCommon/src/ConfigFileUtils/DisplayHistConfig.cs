@@ -49,7 +49,7 @@ namespace ConfigFileUtils
                 //Save the section back to the config file to so it exists next time
                 displaySection.SectionInformation.ForceSave = true;
                 NotDefaultConfigNotDefault.Sections.Add("DisplaysHistSection", displaySection);
-                NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Modified);
+                NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Full);
                 ConfigurationManager.RefreshSection("DisplaysHistSection");
             }
 
@@ -72,7 +72,7 @@ namespace ConfigFileUtils
                 //Save the section back to the config file to so it exists next time
                 illumSection.SectionInformation.ForceSave = true;
                 NotDefaultConfigNotDefault.Sections.Add("IlluminanceHistSection", illumSection);
-                NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Modified);
+                NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Full);
                 ConfigurationManager.RefreshSection("IlluminanceHistSection");
             }
 
@@ -94,7 +94,7 @@ namespace ConfigFileUtils
                 //Save the section back to the config file to so it exists next time
                 uniformitySection.SectionInformation.ForceSave = true;
                 NotDefaultConfigNotDefault.Sections.Add("UniformityHistSection", uniformitySection);
-                NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Modified);
+                NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Full);
                 ConfigurationManager.RefreshSection("UniformityHistSection");
             }
 
@@ -156,7 +156,7 @@ namespace ConfigFileUtils
                 // display.
                 uniformSection.UniformHist.Add(uiniformHist);
                 uniformSection.SectionInformation.ForceSave = true;
-                NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Modified);
+                NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Full);
                 ConfigurationManager.RefreshSection("UniformityHistSection");
 
                 NotDefaultConfigNotDefault = null;
@@ -193,7 +193,7 @@ namespace ConfigFileUtils
 
                 illumSection.IllumHist.Add(illumHist);
                 illumSection.SectionInformation.ForceSave = true;
-                NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Modified);
+                NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Full);
                 ConfigurationManager.RefreshSection("IlluminanceHistSection");
 
                 NotDefaultConfigNotDefault = null;
@@ -239,7 +239,7 @@ namespace ConfigFileUtils
                 // to stay a separate entry.
                 displaySection.DisplaysHist.Add(DisplayE);
                 displaySection.SectionInformation.ForceSave = true;
-                NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Modified);
+                NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Full);
                 ConfigurationManager.RefreshSection("DisplaysHistSection");
 
                 NotDefaultConfigNotDefault = null;
@@ -283,7 +283,9 @@ namespace ConfigFileUtils
                 // Removes the entry at the position found above.
                 displaySection.DisplaysHist.RemoveAt(x); // remove the one to be deleted
                 displaySection.SectionInformation.ForceSave = true;
-                NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Modified);
+                // Full writes the collection with a clear tag; Mono's Modified save writes the old
+                // entries back when the last one has been removed.
+                NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Full);
                 ConfigurationManager.RefreshSection("DisplaysHistSection");
 
                 NotDefaultConfigNotDefault = null;

@@ -69,7 +69,7 @@ namespace ConfigFileUtils
                 // ForceSave is set before the section is added, so an empty section is still
                 // written out and exists on the next open.
                 NotDefaultConfigNotDefault.Sections.Add("DisplaysSection", displaySection);
-                NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Modified);
+                NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Full);
                 ConfigurationManager.RefreshSection("DisplaysSection");
             }
 
@@ -90,7 +90,7 @@ namespace ConfigFileUtils
 
             //Save the section back to the config file to so it exists next time
             displaySection.SectionInformation.ForceSave = true;
-            NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Modified);
+            NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Full);
             ConfigurationManager.RefreshSection("DisplaysSection");
 
             NotDefaultConfigNotDefault = null;
@@ -167,7 +167,7 @@ namespace ConfigFileUtils
                 //Save the section back to the config file to so it exists next time
                 displaySection.SectionInformation.ForceSave = true;
                 // The whole file is saved once per call, even for a single value.
-                NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Modified);
+                NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Full);
                 ConfigurationManager.RefreshSection("DisplaysSection");
 
                 NotDefaultConfigNotDefault = null;
@@ -303,7 +303,7 @@ namespace ConfigFileUtils
                 if (CheckValue)
                 { 
                     displaySection.SectionInformation.ForceSave = true;
-                    NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Modified);
+                    NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Full);
                     ConfigurationManager.RefreshSection("DisplaysSection");
                 }
 

@@ -73,9 +73,6 @@ namespace ConfigFileUtils
         public bool LoadAppSetting()
         {
             KeyValuePair<string, string> NewKeyVal = new KeyValuePair<string, string>();
-            // Mono drops the whole appSettings section when an unchanged configuration is saved,
-            // so the file is saved only when a key was added.
-            bool Added = false;
 
             try
             {
@@ -101,7 +98,6 @@ namespace ConfigFileUtils
                         // a static property of that same name. Otherwise the cast or SetValue
                         // throws, or the lookup above never finds the key that was written.
                         NotDefaultConfig.AppSettings.Settings.Add(NewKeyVal.Key, NewKeyVal.Value);
-                        Added = true;
                         // put this value into the property
                         typeof(ConfigAppSettings).GetProperty(info.Name).SetValue(null, NewKeyVal.Value, null);
                     }
@@ -115,7 +111,7 @@ namespace ConfigFileUtils
                 }
 
                 // save config file and refresh the section that we changed
-                if (Added) NotDefaultConfig.Save(ConfigurationSaveMode.Modified);
+                NotDefaultConfig.Save(ConfigurationSaveMode.Full);
                 // Drops the cached appSettings so the next ConfigurationManager read comes from
                 // disk.
                 ConfigurationManager.RefreshSection(NotDefaultConfig.AppSettings.SectionInformation.Name);
@@ -158,12 +154,12 @@ namespace ConfigFileUtils
                     // the caller's default.
                     settings.Add(key, KeyDefault); // muct add it
                     value = KeyDefault;
-                    // Saved only when the key was added: Mono drops the whole appSettings section
-                    // when an unchanged configuration is saved.
-                    NotDefaultConfig.Save(ConfigurationSaveMode.Modified);
                 }
                 else value = settings[key].Value;
 
+                // Full writes the whole file: Mono's Modified save drops the sections, and an
+                // unchanged appSettings, that this object did not change.
+                NotDefaultConfig.Save(ConfigurationSaveMode.Full);
                 ConfigurationManager.RefreshSection(NotDefaultConfig.AppSettings.SectionInformation.Name);
                 NotDefaultConfig = null;
                 return value;
@@ -209,7 +205,7 @@ namespace ConfigFileUtils
                     settings[key].Value = value;
                 }
 
-                NotDefaultConfig.Save(ConfigurationSaveMode.Modified);
+                NotDefaultConfig.Save(ConfigurationSaveMode.Full);
                 ConfigurationManager.RefreshSection(NotDefaultConfig.AppSettings.SectionInformation.Name);
 
                 NotDefaultConfig = null;
