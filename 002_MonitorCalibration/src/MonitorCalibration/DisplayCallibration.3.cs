@@ -199,7 +199,8 @@ namespace MonitorCalibration
         /// </summary>
         public void updatePhotometerCalDropDown()
         {
-            // Fill the combo box with the photometer calibrations
+            // Fill the combo box with the photometer calibrations, keeping the selected one
+            object SelectedTechnology = comboBoxDisplayTechnology.SelectedItem;
             comboBoxDisplayTechnology.Items.Clear();
             i1d3Photometer.i1d3Status_t pStatus;
 
@@ -209,6 +210,7 @@ namespace MonitorCalibration
 
                 comboBoxDisplayTechnology.Items.Add(entry.EDRtype);
             }
+            comboBoxDisplayTechnology.SelectedItem = SelectedTechnology;
 
 
             labelCantLoadPhomoeterCals.Visible = false;

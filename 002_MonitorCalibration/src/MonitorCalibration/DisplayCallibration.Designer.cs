@@ -300,6 +300,7 @@ namespace MonitorCalibration
             this.buttonMeasureSingleIlluminance.Name = "buttonMeasureSingleIlluminance";
             this.buttonMeasureSingleIlluminance.Size = new Size(224, 30);
             this.buttonMeasureSingleIlluminance.Text = "Display Illuminance";
+            this.buttonMeasureSingleIlluminance.Click += new System.EventHandler(this.buttonIlluminance_Click);
             // label12
             this.label12.AutoSize = true;
             this.label12.Location = new Point(12, 294);
@@ -326,11 +327,13 @@ namespace MonitorCalibration
             this.buttonShowTestImage.Name = "buttonShowTestImage";
             this.buttonShowTestImage.Size = new Size(224, 30);
             this.buttonShowTestImage.Text = "Show Test Image";
+            this.buttonShowTestImage.Click += new System.EventHandler(this.buttonShowTestImage_Click);
             // buttonPrintReport
             this.buttonPrintReport.Location = new Point(12, 356);
             this.buttonPrintReport.Name = "buttonPrintReport";
             this.buttonPrintReport.Size = new Size(224, 30);
             this.buttonPrintReport.Text = "Print Report";
+            this.buttonPrintReport.Click += new System.EventHandler(this.buttonPrintReport_Click);
             // buttonExitDisplayCal
             this.buttonExitDisplayCal.Location = new Point(12, 404);
             this.buttonExitDisplayCal.Name = "buttonExitDisplayCal";
@@ -354,11 +357,13 @@ namespace MonitorCalibration
             this.buttonActivateForm.Name = "buttonActivateForm";
             this.buttonActivateForm.Size = new Size(248, 32);
             this.buttonActivateForm.Text = "Activate Licence";
+            this.buttonActivateForm.Click += new System.EventHandler(this.buttonActivateForm_Click);
             // linkLabelHelpFile
             this.linkLabelHelpFile.AutoSize = true;
             this.linkLabelHelpFile.Location = new Point(6, 834);
             this.linkLabelHelpFile.Name = "linkLabelHelpFile";
             this.linkLabelHelpFile.Text = "Help";
+            this.linkLabelHelpFile.LinkClicked += new LinkLabelLinkClickedEventHandler(this.linkLabelHelpFile_LinkClicked);
             // panel3
             this.panel3.Controls.Add(this.tabControlCal);
             this.panel3.Dock = DockStyle.Fill;
@@ -421,7 +426,9 @@ namespace MonitorCalibration
             this.comboBoxSelectDisplayCalFactors.Location = new Point(150, 22);
             this.comboBoxSelectDisplayCalFactors.Name = "comboBoxSelectDisplayCalFactors";
             this.comboBoxSelectDisplayCalFactors.Size = new Size(60, 21);
+            this.comboBoxSelectDisplayCalFactors.SelectedIndexChanged += new System.EventHandler(this.comboBoxSelectDisplayCalFactors_SelectedIndexChanged);
             // checkBoxSetSameCalFacgtorsForAll
+            this.checkBoxSetSameCalFacgtorsForAll.Checked = true;
             this.checkBoxSetSameCalFacgtorsForAll.Location = new Point(230, 23);
             this.checkBoxSetSameCalFacgtorsForAll.Name = "checkBoxSetSameCalFacgtorsForAll";
             this.checkBoxSetSameCalFacgtorsForAll.Size = new Size(228, 20);
@@ -443,6 +450,7 @@ namespace MonitorCalibration
             this.buttonMeasureAmbientLuminance.Name = "buttonMeasureAmbientLuminance";
             this.buttonMeasureAmbientLuminance.Size = new Size(138, 26);
             this.buttonMeasureAmbientLuminance.Text = "Measure Lamb";
+            this.buttonMeasureAmbientLuminance.Click += new System.EventHandler(this.buttonMeasureAmbientLuminance_Click);
             // labelLumMin
             this.labelLumMin.AutoSize = true;
             this.labelLumMin.Location = new Point(12, 88);
@@ -487,6 +495,7 @@ namespace MonitorCalibration
             this.buttonPhotomCalListRefresh.Name = "buttonPhotomCalListRefresh";
             this.buttonPhotomCalListRefresh.Size = new Size(138, 26);
             this.buttonPhotomCalListRefresh.Text = "Refresh List";
+            this.buttonPhotomCalListRefresh.Click += new System.EventHandler(this.buttonPhotomCalListRefresh_Click);
             // label8
             this.label8.AutoSize = true;
             this.label8.Location = new Point(12, 214);
@@ -502,6 +511,7 @@ namespace MonitorCalibration
             this.buttonIlluminance.Name = "buttonIlluminance";
             this.buttonIlluminance.Size = new Size(138, 26);
             this.buttonIlluminance.Text = "Measure Illuminance";
+            this.buttonIlluminance.Click += new System.EventHandler(this.buttonIlluminance_Click);
             // groupBox4
             this.groupBox4.Controls.Add(this.LuminacePatcheslabel);
             this.groupBox4.Controls.Add(this.ComboBoxLumCalPoints);
@@ -535,21 +545,25 @@ namespace MonitorCalibration
             this.LumCheckPointsComboBox.Location = new Point(180, 52);
             this.LumCheckPointsComboBox.Name = "LumCheckPointsComboBox";
             this.LumCheckPointsComboBox.Size = new Size(278, 21);
+            this.LumCheckPointsComboBox.SelectedIndexChanged += new System.EventHandler(this.LumCheckPointsComboBox_SelectedIndexChanged);
             // checkBox8BitDepth
             this.checkBox8BitDepth.Location = new Point(12, 82);
             this.checkBox8BitDepth.Name = "checkBox8BitDepth";
             this.checkBox8BitDepth.Size = new Size(446, 20);
             this.checkBox8BitDepth.Text = "Optimise for 8 bit graphics";
+            this.checkBox8BitDepth.CheckedChanged += new System.EventHandler(this.checkBox8BitDepth_CheckedChanged);
             // checkBoxCIED65
             this.checkBoxCIED65.Location = new Point(12, 106);
             this.checkBoxCIED65.Name = "checkBoxCIED65";
             this.checkBoxCIED65.Size = new Size(446, 20);
             this.checkBoxCIED65.Text = "Correct grey tracking to CIE D65 white";
+            this.checkBoxCIED65.CheckedChanged += new System.EventHandler(this.checkBoxCIED65_CheckedChanged);
             // checkBoxUniformBeep
             this.checkBoxUniformBeep.Location = new Point(12, 130);
             this.checkBoxUniformBeep.Name = "checkBoxUniformBeep";
             this.checkBoxUniformBeep.Size = new Size(446, 20);
             this.checkBoxUniformBeep.Text = "Beep at each uniformity reading";
+            this.checkBoxUniformBeep.CheckedChanged += new System.EventHandler(this.checkBoxUniformBeep_CheckedChanged);
             // groupBoxPassCriteria
             this.groupBoxPassCriteria.Controls.Add(this.label10);
             this.groupBoxPassCriteria.Controls.Add(this.comboBoxWhichStandard);
@@ -584,6 +598,7 @@ namespace MonitorCalibration
             this.buttonApllySelectedStandard.Name = "buttonApllySelectedStandard";
             this.buttonApllySelectedStandard.Size = new Size(116, 26);
             this.buttonApllySelectedStandard.Text = "Apply Standard";
+            this.buttonApllySelectedStandard.Click += new System.EventHandler(this.buttonApllySelectedStandard_Click);
             // labeLmaxPassCriteria
             this.labeLmaxPassCriteria.AutoSize = true;
             this.labeLmaxPassCriteria.Location = new Point(12, 60);
@@ -594,6 +609,7 @@ namespace MonitorCalibration
             this.textBoxLmaxPassCriteria.Name = "textBoxLmaxPassCriteria";
             this.textBoxLmaxPassCriteria.Size = new Size(80, 20);
             this.textBoxLmaxPassCriteria.KeyPress += new KeyPressEventHandler(this.NumericOnly_KeyPress);
+            this.textBoxLmaxPassCriteria.Validated += new System.EventHandler(this.PassCriteria_Validated);
             // labelLminPassCriteria
             this.labelLminPassCriteria.AutoSize = true;
             this.labelLminPassCriteria.Location = new Point(12, 88);
@@ -604,6 +620,7 @@ namespace MonitorCalibration
             this.textBoxLumRatioPassCriteria.Name = "textBoxLumRatioPassCriteria";
             this.textBoxLumRatioPassCriteria.Size = new Size(80, 20);
             this.textBoxLumRatioPassCriteria.KeyPress += new KeyPressEventHandler(this.NumericOnly_KeyPress);
+            this.textBoxLumRatioPassCriteria.Validated += new System.EventHandler(this.PassCriteria_Validated);
             // labelGSDFFitPassCriteria
             this.labelGSDFFitPassCriteria.AutoSize = true;
             this.labelGSDFFitPassCriteria.Location = new Point(12, 116);
@@ -614,6 +631,7 @@ namespace MonitorCalibration
             this.textBoxGSDFFitPassCriteria.Name = "textBoxGSDFFitPassCriteria";
             this.textBoxGSDFFitPassCriteria.Size = new Size(80, 20);
             this.textBoxGSDFFitPassCriteria.KeyPress += new KeyPressEventHandler(this.NumericOnly_KeyPress);
+            this.textBoxGSDFFitPassCriteria.Validated += new System.EventHandler(this.PassCriteria_Validated);
             // label14
             this.label14.AutoSize = true;
             this.label14.Location = new Point(12, 144);
@@ -624,6 +642,7 @@ namespace MonitorCalibration
             this.textBoxUniformityCriteria.Name = "textBoxUniformityCriteria";
             this.textBoxUniformityCriteria.Size = new Size(80, 20);
             this.textBoxUniformityCriteria.KeyPress += new KeyPressEventHandler(this.NumericOnly_KeyPress);
+            this.textBoxUniformityCriteria.Validated += new System.EventHandler(this.PassCriteria_Validated);
             // labelDisplayIllumanceMax
             this.labelDisplayIllumanceMax.AutoSize = true;
             this.labelDisplayIllumanceMax.Location = new Point(12, 172);
@@ -634,6 +653,7 @@ namespace MonitorCalibration
             this.textBoxDisplayIllumianceMax.Name = "textBoxDisplayIllumianceMax";
             this.textBoxDisplayIllumianceMax.Size = new Size(80, 20);
             this.textBoxDisplayIllumianceMax.KeyPress += new KeyPressEventHandler(this.NumericOnly_KeyPress);
+            this.textBoxDisplayIllumianceMax.Validated += new System.EventHandler(this.PassCriteria_Validated);
             // dataGridViewStandardsValues
             this.dataGridViewStandardsValues.AllowUserToAddRows = false;
             this.dataGridViewStandardsValues.AllowUserToDeleteRows = false;
@@ -847,6 +867,7 @@ namespace MonitorCalibration
             this.buttonDeleteVeriRecords.Name = "buttonDeleteVeriRecords";
             this.buttonDeleteVeriRecords.Size = new Size(200, 32);
             this.buttonDeleteVeriRecords.Text = "Delete Selected Records";
+            this.buttonDeleteVeriRecords.Click += new System.EventHandler(this.buttonDeleteVeriRecords_Click);
             // tabPageDLGraph
             this.tabPageDLGraph.Controls.Add(this.chartContrastResponse);
             this.tabPageDLGraph.Location = new Point(4, 22);
@@ -986,6 +1007,7 @@ namespace MonitorCalibration
             this.textBoxComputerCommonName.Location = new Point(170, 27);
             this.textBoxComputerCommonName.Name = "textBoxComputerCommonName";
             this.textBoxComputerCommonName.Size = new Size(288, 20);
+            this.textBoxComputerCommonName.Validated += new System.EventHandler(this.OwnerInformation_Validated);
             // label2
             this.label2.AutoSize = true;
             this.label2.Location = new Point(12, 62);
@@ -995,6 +1017,7 @@ namespace MonitorCalibration
             this.textBoxComputerLocation.Location = new Point(170, 59);
             this.textBoxComputerLocation.Name = "textBoxComputerLocation";
             this.textBoxComputerLocation.Size = new Size(288, 20);
+            this.textBoxComputerLocation.Validated += new System.EventHandler(this.OwnerInformation_Validated);
             // groupBoxOwnerInformation
             this.groupBoxOwnerInformation.Controls.Add(this.label5);
             this.groupBoxOwnerInformation.Controls.Add(this.textBoxOwnerName);
@@ -1013,6 +1036,7 @@ namespace MonitorCalibration
             this.textBoxOwnerName.Location = new Point(170, 27);
             this.textBoxOwnerName.Name = "textBoxOwnerName";
             this.textBoxOwnerName.Size = new Size(288, 20);
+            this.textBoxOwnerName.Validated += new System.EventHandler(this.OwnerInformation_Validated);
             // label3
             this.label3.AutoSize = true;
             this.label3.Location = new Point(12, 62);
@@ -1023,6 +1047,7 @@ namespace MonitorCalibration
             this.textBoxOwnerAddress.Multiline = true;
             this.textBoxOwnerAddress.Name = "textBoxOwnerAddress";
             this.textBoxOwnerAddress.Size = new Size(288, 76);
+            this.textBoxOwnerAddress.Validated += new System.EventHandler(this.OwnerInformation_Validated);
             // groupBox1
             this.groupBox1.Controls.Add(this.checkBoxAutoReminer);
             this.groupBox1.Controls.Add(this.label9);
@@ -1036,6 +1061,7 @@ namespace MonitorCalibration
             this.checkBoxAutoReminer.Name = "checkBoxAutoReminer";
             this.checkBoxAutoReminer.Size = new Size(454, 20);
             this.checkBoxAutoReminer.Text = "Remind me when a calibration is due";
+            this.checkBoxAutoReminer.CheckedChanged += new System.EventHandler(this.checkBoxAutoReminer_CheckedChanged);
             // label9
             this.label9.AutoSize = true;
             this.label9.Location = new Point(12, 62);
@@ -1052,6 +1078,7 @@ namespace MonitorCalibration
             this.comboBoxReminderMonths.Location = new Point(200, 58);
             this.comboBoxReminderMonths.Name = "comboBoxReminderMonths";
             this.comboBoxReminderMonths.Size = new Size(80, 21);
+            this.comboBoxReminderMonths.SelectedIndexChanged += new System.EventHandler(this.comboBoxReminderMonths_SelectedIndexChanged);
             // groupBox3
             this.groupBox3.Controls.Add(this.buttonCheckLic);
             this.groupBox3.Controls.Add(this.buttonRevokeLicence);
@@ -1065,16 +1092,20 @@ namespace MonitorCalibration
             this.buttonCheckLic.Name = "buttonCheckLic";
             this.buttonCheckLic.Size = new Size(220, 30);
             this.buttonCheckLic.Text = "Check Licence";
+            this.buttonCheckLic.Click += new System.EventHandler(this.buttonCheckLic_Click);
             // buttonRevokeLicence
             this.buttonRevokeLicence.Location = new Point(12, 66);
             this.buttonRevokeLicence.Name = "buttonRevokeLicence";
             this.buttonRevokeLicence.Size = new Size(220, 30);
             this.buttonRevokeLicence.Text = "Revoke Licence";
+            this.buttonRevokeLicence.Visible = false;
+            this.buttonRevokeLicence.Click += new System.EventHandler(this.buttonRevokeLicence_Click);
             // buttonPostToWeb
             this.buttonPostToWeb.Location = new Point(12, 104);
             this.buttonPostToWeb.Name = "buttonPostToWeb";
             this.buttonPostToWeb.Size = new Size(220, 30);
             this.buttonPostToWeb.Text = "Post Results to Web";
+            this.buttonPostToWeb.Click += new System.EventHandler(this.buttonPostToWeb_Click);
             // DisplayCallibration
             this.AutoScaleDimensions = new SizeF(96F, 96F);
             this.AutoScaleMode = AutoScaleMode.Dpi;
