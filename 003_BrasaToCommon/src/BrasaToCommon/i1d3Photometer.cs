@@ -13,7 +13,7 @@ namespace BrasaToCommon
     /// are Serializable because GSDF, which holds them, is kept in Report.bin through the
     /// BinaryFormatter.
     /// </summary>
-    public partial class i1d3Photometer
+    public class i1d3Photometer
     {
         [Serializable]
         public struct i1d3YxyCIE1931
