@@ -43,6 +43,7 @@ namespace PeldeFen.Tests
             VarsBefore = Vars.Select(Environment.GetEnvironmentVariable).ToArray();
             foreach (string v in Vars) Environment.SetEnvironmentVariable(v, Path.Combine(Tmp, v));
             File.WriteAllText(SettingsFile, "diffuser=0\nilluminance=40\n");
+            WindowsFormsSynchronizationContext.AutoInstall = false;   // or each new control puts Mono's back
             SynchronizationContext.SetSynchronizationContext(new ThisThread());
             Closer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is FormActivateLicence)).ToList().ForEach(f =>
             {
@@ -66,6 +67,7 @@ namespace PeldeFen.Tests
         {
             Form.Dispose();
             Closer.Dispose();
+            WindowsFormsSynchronizationContext.AutoInstall = true;
             for (int i = 0; i < Kept.Length; i++)
                 if (Saved[i] == null) File.Delete(Kept[i]); else File.WriteAllBytes(Kept[i], Saved[i]);
             for (int i = 0; i < Vars.Length; i++) Environment.SetEnvironmentVariable(Vars[i], VarsBefore[i]);
