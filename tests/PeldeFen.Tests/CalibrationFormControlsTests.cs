@@ -35,6 +35,7 @@ namespace PeldeFen.Tests
         readonly List<string> Boxes = new List<string>();
         readonly System.Windows.Forms.Timer Closer = new System.Windows.Forms.Timer { Interval = 200 };
         DisplayCallibration Form;
+        readonly SynchronizationContext ContextBefore = SynchronizationContext.Current;
 
         public CalibrationFormControlsTests()
         {
@@ -68,6 +69,7 @@ namespace PeldeFen.Tests
             Form.Dispose();
             Closer.Dispose();
             WindowsFormsSynchronizationContext.AutoInstall = true;
+            SynchronizationContext.SetSynchronizationContext(ContextBefore);
             for (int i = 0; i < Kept.Length; i++)
                 if (Saved[i] == null) File.Delete(Kept[i]); else File.WriteAllBytes(Kept[i], Saved[i]);
             for (int i = 0; i < Vars.Length; i++) Environment.SetEnvironmentVariable(Vars[i], VarsBefore[i]);
