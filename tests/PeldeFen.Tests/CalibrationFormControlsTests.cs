@@ -85,6 +85,16 @@ namespace PeldeFen.Tests
             Application.DoEvents();
         }
 
+        // the photometer the window keeps for the process, as a new process starts it
+        static i1d3Photometer Sensor => (i1d3Photometer)typeof(DisplayCallibration).GetField("i1d3sensor", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        void StartWithWhiteLedStored()
+        {
+            new DisplaysConfig(ConfigNames.BrasaTo).DisplaySettingUpdate(Form.gsdf[0].ThisDisplay.DisplayID, "PhotometerCalType", "White LED", false);
+            Sensor.PhotomCalList.Clear();
+            Sensor.CurrentPhotometerCal = IntPtr.Zero;
+            Open();
+        }
+
         T Get<T>(string Name) => (T)typeof(DisplayCallibration).GetField(Name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(Form);
 
         static void WaitFor(Func<bool> Done)
@@ -108,6 +118,31 @@ namespace PeldeFen.Tests
             Assert.Equal(-1, BitConverter.ToInt32(File.ReadAllBytes(StateFile), 0));  // woken again
             Open();
             Assert.Equal("0.5", Get<TextBox>("textBoxLamb").Text);
+        }
+
+        [Fact]
+        public void CheckMeasuresWithTheStoredDisplayTechnology()
+        {
+            StartWithWhiteLedStored();
+            Assert.Equal("White LED", Get<ComboBox>("comboBoxDisplayTechnology").SelectedItem);
+            Get<Button>("buttonCheckGamma").PerformClick();
+            WaitFor(() => Form.gsdf[0].CheckCompleted);
+            Assert.Equal("Photometer Cal type: White LED", Get<ToolStripStatusLabel>("toolStripStatusLabelLostGreySteps").Text);
+        }
+
+        [Fact]
+        public void RefreshAfterTheTechnologyListFailedToLoadSelectsTheStoredTechnology()
+        {
+            string Strings = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "i1d3SupportFiles", "TechnologyStrings.txt");
+            File.Move(Strings, Strings + ".away");
+            try { StartWithWhiteLedStored(); }
+            finally { File.Move(Strings + ".away", Strings); }
+            Get<TabControl>("tabControlCal").SelectedTab = Get<TabPage>("tabPageSetUp");
+            Assert.Empty(Get<ComboBox>("comboBoxDisplayTechnology").Items);
+
+            Get<Button>("buttonPhotomCalListRefresh").PerformClick();
+            Assert.Equal("White LED", Get<ComboBox>("comboBoxDisplayTechnology").SelectedItem);
+            Assert.Equal(Sensor.PhotomCalList.Single(c => c.EDRtype == "White LED").calEntry, Sensor.CurrentPhotometerCal);
         }
 
         [Fact]

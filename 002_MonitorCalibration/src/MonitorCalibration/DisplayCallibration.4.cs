@@ -443,6 +443,16 @@ namespace MonitorCalibration
             UpdateCalDataGrid();
         }
 
+        /// <summary>
+        /// The photometer calibration is the technology the box shows, whether the load, a refill
+        /// or the user selected it; each measurement then sets the photometer to it.
+        /// </summary>
+        private void comboBoxDisplayTechnology_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (comboBoxDisplayTechnology.SelectedIndex >= 0)
+                i1d3sensor.CurrentPhotometerCal = i1d3sensor.PhotomCalList[comboBoxDisplayTechnology.SelectedIndex].calEntry;
+        }
+
         private void comboBoxDisplayTechnology_Validated(object sender, CancelEventArgs e)
         {
             DisplaysConfig ConfigSettings = new DisplaysConfig((ConfigNames)0);

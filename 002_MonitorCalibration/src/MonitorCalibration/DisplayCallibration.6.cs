@@ -91,6 +91,7 @@ namespace MonitorCalibration
                 DisplayIconInPictureBox_MouseLeave(null, null);
                 return;
             }
+            i1d3sensor.i1d3PSetCalibration(i1d3sensor.i1d3Handle, i1d3sensor.CurrentPhotometerCal);
             UniformityMeasurment = 0;
             UniformityMeasurments = new double[9];
             DisplayUniformityPattern(displaysInfo.Display[Display.DisplayIndex], UniformityGreyLevel, UniformityMeasurment, UniformityMeasurments);

@@ -236,7 +236,11 @@ namespace MonitorCalibration
 
         private void buttonPhotomCalListRefresh_Click(object sender, EventArgs e)
         {
-            if (i1d3sensor.OpenPhotometer(true)) updatePhotometerCalDropDown();
+            if (!i1d3sensor.OpenPhotometer(true)) return;
+            updatePhotometerCalDropDown();
+            // The refilled box shows the display's stored technology, as the load does
+            string Photomtech = new DisplaysConfig(ConfigNames.displayCalibrationDialogControlSetValues).LoadDisplaySetting(Display.DisplayID, DisplayVar.PhotometerCalType);
+            comboBoxDisplayTechnology.SelectedIndex = i1d3sensor.PhotomCalList.FindIndex(item => item.EDRtype == Photomtech);
         }
 
         /// <summary>

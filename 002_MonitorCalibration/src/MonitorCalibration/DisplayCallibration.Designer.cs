@@ -484,6 +484,7 @@ namespace MonitorCalibration
             this.comboBoxDisplayTechnology.Name = "comboBoxDisplayTechnology";
             this.comboBoxDisplayTechnology.Size = new Size(308, 21);
             this.comboBoxDisplayTechnology.Validating += new CancelEventHandler(this.comboBoxDisplayTechnology_Validated);
+            this.comboBoxDisplayTechnology.SelectedIndexChanged += new System.EventHandler(this.comboBoxDisplayTechnology_SelectedIndexChanged);
             // labelCantLoadPhomoeterCals
             this.labelCantLoadPhomoeterCals.AutoSize = true;
             this.labelCantLoadPhomoeterCals.ForeColor = Color.Red;
