@@ -1,5 +1,5 @@
 /* STAND-IN, not the real thing: the Windows display driver calls of user32.dll and gdi32.dll
- * (EnumDisplayDevices, CreateDC, GetDeviceGammaRamp, SetDeviceGammaRamp, SendMessage with
+ * (EnumDisplayDevices, CreateDC, DeleteDC, GetDeviceGammaRamp, SetDeviceGammaRamp, SendMessage with
  * SC_MONITORPOWER, mouse_event), which Mono does not have. Built into libdisplaystandin.so and
  * reached through the <dllmap> entries of BrasaToCommon.dll.config and MonitorCalibration.exe.config.
  * One adapter per X screen, named as Mono names the screen ("Display 0"), with one monitor on it.
@@ -19,15 +19,16 @@ typedef struct {
     char DeviceKey[128];
 } DISPLAY_DEVICE;
 
-static void SaveState(const DisplayState *s)
+/* 1 when the state file was written, as the driver reports a ramp it could not set */
+static int SaveState(const DisplayState *s)
 {
     char tmp[4096];
     snprintf(tmp, sizeof tmp, "%s.%d", StatePath(), (int)getpid());
     FILE *f = fopen(tmp, "wb");
-    if (!f) return;
+    if (!f) return 0;
     fwrite(s, sizeof *s, 1, f);
     fclose(f);
-    rename(tmp, StatePath());
+    return rename(tmp, StatePath()) == 0;
 }
 
 /* The adapter index of "Display N", or -1 */
@@ -84,8 +85,13 @@ int SetDeviceGammaRamp(void *hdc, unsigned short ramp[3][256])
     DisplayState s;
     LoadState(&s);
     memcpy(s.Adapter[a].Ramp, ramp, sizeof s.Adapter[a].Ramp);
-    SaveState(&s);
-    return 1;
+    return SaveState(&s);
+}
+
+/* The device context holds nothing to release */
+int DeleteDC(void *hdc)
+{
+    return hdc != NULL;
 }
 
 static void SetPower(int power)

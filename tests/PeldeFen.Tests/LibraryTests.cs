@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using BrasaToCommon;
 using ConfigFileUtils;
 using Xunit;
@@ -116,6 +118,56 @@ namespace PeldeFen.Tests
             DisplayHistConfig read = new DisplayHistConfig(ConfigNames.PeldeFen);
             Assert.Equal("300", read.GetDisplayHistorySection().DisplaysHist[Date].LmaxMeasured);
             Assert.Contains(read.GetIUniformityHistorySection().UniformHist.Cast<UniformityHistConfigElement>(), u => u.CalibrationDate == Date && u.LambSet == "12");
+        }
+
+        [Fact]
+        public void ConfigObjectsKeepTheirOwnFileAndStoreNewDisplays()
+        {
+            File.Delete(MyConfig.GetConfigFileName(ConfigNames.BrasaTo));
+            string Check = MyConfig.GetConfigFileName(ConfigNames.PeldeFenCheck);
+            MyConfig Licence = new MyConfig(ConfigNames.BrasaTo);
+            new MyConfig(ConfigNames.PeldeFenCheck);   // another file's object, made after it
+            try
+            {
+                Licence.AddUpdateAppSettings(ConfigConstants.OwnerName.Key, "Owner");
+                Assert.False(File.Exists(Check));
+                Assert.Equal("Owner", new MyConfig(ConfigNames.BrasaTo).LoadAppSetting(ConfigConstants.OwnerName.Key, ""));
+            }
+            finally { File.Delete(Check); }
+
+            // an update for a display that has no element yet
+            DisplaysConfig dc = new DisplaysConfig(ConfigNames.User);
+            dc.AddDisplaySection();
+            dc.UpdateDisplaySetting("NewDisplay", "Lmax", "321");
+            Assert.Equal("321", dc.LoadDisplaySetting("NewDisplay", DisplayVar.Lmax));
+        }
+
+        [Fact]
+        public void ToneLastsTheRequestedTime()
+        {
+            SoundToneGenerator Tone = new SoundToneGenerator();
+            Tone.GenerateTone(1000, 200);
+            var Player = (System.Media.SoundPlayer)typeof(SoundToneGenerator).GetField("soundPlayer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Tone);
+            Tone.StopTone();
+            // the data chunk: 0.2 s of 16-bit samples at 44100 Hz
+            Assert.Equal(8820 * 2, BitConverter.ToInt32(((MemoryStream)Player.Stream).ToArray(), 40));
+        }
+
+        [Fact]
+        public void IdentifyShowsOneNumberPerScreenAndClosesTheEarlierOnes()
+        {
+            DisplaysInfo Info = new DisplaysInfo();
+            Info.GetMonitorWin32Info(false);
+            // a mirrored monitor: a display with no screen of its own
+            Info.Display = Info.Display.Append(new DisplayInfoStruct { DisplayIndex = (uint)Info.Display.Length }).ToArray();
+            var Before = Application.OpenForms.Cast<Form>().ToList();
+            Info.IdentifyScreens();
+            Form First = Application.OpenForms.Cast<Form>().Except(Before).Single();
+            Info.IdentifyScreens();
+            Assert.True(First.IsDisposed);
+            Form Second = Application.OpenForms.Cast<Form>().Except(Before).Single();
+            Info.CloseScreenNumberForms();
+            Assert.True(Second.IsDisposed);
         }
 
         [Fact]

@@ -41,7 +41,7 @@ namespace BrasaToCommon {
             /// <summary>Represents a pseudo device used to mirror application drawing for remoting or other purposes.</summary>
             MirroringDriver = 0x8,
             /// <summary>The device is VGA compatible.</summary>
-            VGACompatible = 0x16,
+            VGACompatible = 0x10,
             /// <summary>The device is removable; it cannot be the primary display.</summary>
             Removable = 0x20,
             /// <summary>The device has more display modes than its output devices support.</summary>
@@ -76,9 +76,9 @@ namespace BrasaToCommon {
             List<MonitorHardwareInfoFromEDID> individual_MonitorHardwareInfo = new List<MonitorHardwareInfoFromEDID>();
 
             try {
-                ManagementObjectSearcher searcher = new ManagementObjectSearcher(@"root\WMI", "SELECT * FROM WmiMonitorID");
-
-                foreach (ManagementObject mo in searcher.Get()) {
+                using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(@"root\WMI", "SELECT * FROM WmiMonitorID"))
+                using (ManagementObjectCollection monitors = searcher.Get())
+                foreach (ManagementObject mo in monitors) using (mo) {
                     String                     LogFile      = ConfigFileUtils.Common.GetLogFilePath();
                     String                     InstanceName = (String)mo["InstanceName"].ToString();
                     MonitorHardwareInfoFromEDID LocalHardwareInfo = new MonitorHardwareInfoFromEDID();
@@ -103,10 +103,9 @@ namespace BrasaToCommon {
                         string key = basekey + InstanceName + "\\Device Parameters\\";
                         LocalHardwareInfo.RegisterPath=key; 
                         Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(key, false);
-                        if (rk != null) {
-                            // GetValueKind throws when there is no "edid" value, and the catch
-                            // then drops every monitor gathered so far.
-                            if (rk.GetValueKind("edid") == Microsoft.Win32.RegistryValueKind.Binary) {
+                        if (rk != null) try {
+                            // A monitor with no "edid" value keeps its WMI data only.
+                            if (rk.GetValue("edid") is byte[]) {
                                 byte[] edid = (byte[])rk.GetValue("edid");
                                 int sersernum = 0;
                                 // Reads EDID bytes 12 to 15 as a little-endian 32-bit number, byte
@@ -123,6 +122,7 @@ namespace BrasaToCommon {
                                 LocalHardwareInfo.ScreenSizeCX = cx;
                                 LocalHardwareInfo.ScreenSizeCY = cy;
                             }
+                        } finally {
                             rk.Close();
                         }
                     }
@@ -287,7 +287,7 @@ namespace BrasaToCommon {
         public void CloseScreenNumberForms() {
             TimerFormClose.Stop();
             if (IDForms != null) {
-                for (int i = 0; i < IDForms.Length; i++) IDForms[i].Close();
+                for (int i = 0; i < IDForms.Length; i++) IDForms[i]?.Close();
             }
             IDForms = null;
         }
@@ -298,21 +298,24 @@ namespace BrasaToCommon {
         /// Display only.
         /// </summary>
         public void IdentifyScreens(int OneMonitor, String GrMessage) {
+            // The forms of an earlier call still shown go first.
+            CloseScreenNumberForms();
             IDForms = new Form[1];
             // 2400 ms before the forms close on their own.
             TimerFormClose.Interval = 2400;
-            // Each call adds another Tick handler to the same timer, so after several calls
-            // CloseScreenNumberForms runs once per handler on each tick. Repeat calls do nothing
-            // because IDForms is null.
+            // Removing the handler before adding it keeps one Tick handler, however many calls.
+            TimerFormClose.Tick -= new EventHandler(IdentifyScreenClose);
             TimerFormClose.Tick += new EventHandler(IdentifyScreenClose);
             TimerFormClose.Start();
             IDForms[0] = DispayMonitorNumberOnOneScreen(Display[OneMonitor], GrMessage);
         }
 
         public virtual void IdentifyScreens() {
+            CloseScreenNumberForms();
             // Sized by Display, and each form is stored at its DisplayIndex.
             IDForms = new Form[Display.Count()];
             TimerFormClose.Interval = 2400;
+            TimerFormClose.Tick -= new EventHandler(IdentifyScreenClose);
             TimerFormClose.Tick += new EventHandler(IdentifyScreenClose);
             TimerFormClose.Start();
             foreach (DisplayInfoStruct di in Display) {
@@ -327,9 +330,11 @@ namespace BrasaToCommon {
         /// <summary>
         /// Draws a borderless form over the screen's bounds with a ring and the 1-based display
         /// number. CornflowerBlue is the transparency key, so only the drawing shows. Clicking the
-        /// form or the picture closes every form.
+        /// form or the picture closes every form. A display with no screen of its own, such as a
+        /// mirrored or inactive monitor, gets no form (null).
         /// </summary>
         private Form DispayMonitorNumberOnOneScreen(DisplayInfoStruct di, String Message) {
+            if (di.ScreenBounds.IsEmpty) return null;
             double      CircleScreenRatio = 0.1;
             string      sScreenIndex      = (di.DisplayIndex + 1).ToString();
             Font        f                 = new Font("Arial", 200F, FontStyle.Bold);
@@ -347,8 +352,7 @@ namespace BrasaToCommon {
             ScreenForm.FormBorderStyle    = FormBorderStyle.None;
             ScreenForm.Click += new EventHandler(IdentifyScreenClose);
 
-            // Bounds are in virtual-screen coordinates. Bounds left empty for a display with no
-            // matching screen give a zero-size bitmap, and the Bitmap constructor throws.
+            // Bounds are in virtual-screen coordinates.
             ScreenForm.Bounds             = di.ScreenBounds;
 
             PictureBox pb = new PictureBox();
@@ -399,6 +403,12 @@ namespace BrasaToCommon {
                 formGraph.DrawString(Message,  fm, Brushes.WhiteSmoke, MyPointM.X, MyPointM.Y);
             }
 
+            formGraph.Dispose();
+            pcircle.Dispose();
+            f.Dispose();
+            fm.Dispose();
+            // The bitmap goes with the form.
+            ScreenForm.FormClosed += (sender, e) => bitmapTemp.Dispose();
             ScreenForm.Show();
             ScreenForm.Refresh();
             // Adds a second Click handler, so one click calls close twice; the second call finds

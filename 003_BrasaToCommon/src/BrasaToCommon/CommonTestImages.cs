@@ -44,11 +44,12 @@ namespace BrasaToCommon
 
                 // GreyValue goes straight into Color.FromArgb, so it must be 0 to 255 or FromArgb
                 // throws.
-                SolidBrush DotBrush = new SolidBrush(Color.FromArgb(GreyValue, GreyValue, GreyValue));
-                g.FillRectangle(DotBrush, rect);
+                using (SolidBrush DotBrush = new SolidBrush(Color.FromArgb(GreyValue, GreyValue, GreyValue)))
+                    g.FillRectangle(DotBrush, rect);
             }
 
             PicBox.Bounds = ScreenPatchForm.ClientRectangle;
+            PicBox.Image?.Dispose();    // the previous patch's bitmap
             PicBox.Image = MyBitmap;
             ScreenPatchForm.Show();
             PicBox.Refresh();
@@ -279,11 +280,12 @@ namespace BrasaToCommon
                 rect.Width = squareWidth;
                 rect.Height = squareWidth;
 
-                SolidBrush dotBrush = new SolidBrush(Color.FromArgb(greyValue, greyValue, greyValue));
-                g.FillRectangle(dotBrush, rect);
+                using (SolidBrush dotBrush = new SolidBrush(Color.FromArgb(greyValue, greyValue, greyValue)))
+                    g.FillRectangle(dotBrush, rect);
             }
 
             screenPictureBox.Bounds = f.ClientRectangle;
+            screenPictureBox.Image?.Dispose();    // the previous redraw's bitmap
             screenPictureBox.Image = bitmap;
             f.Show();
             screenPictureBox.Refresh();
@@ -395,9 +397,12 @@ namespace BrasaToCommon
                     }
 
                     }
+                fntBrush.Dispose();
                 }
+            font.Dispose();
 
             screenPictureBox.Bounds = new Rectangle(0,0,f.ClientRectangle.Width, f.ClientRectangle.Height - tb.Height);
+            screenPictureBox.Image?.Dispose();    // the previous redraw's bitmap
             screenPictureBox.Image = MyBitmap;
             f.Show();
             screenPictureBox.Refresh();

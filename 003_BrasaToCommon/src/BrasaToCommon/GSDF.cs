@@ -230,6 +230,9 @@ namespace BrasaToCommon
         static extern IntPtr CreateDC(string lpszDriver, string lpszDevice, string lpszOutput, IntPtr lpInitData);
 
         [DllImport("gdi32.dll")]
+        static extern bool DeleteDC(IntPtr hdc);
+
+        [DllImport("gdi32.dll")]
         public static extern bool GetDeviceGammaRamp(IntPtr hdc, ref RAMP ramp);
 
         [DllImport("gdi32.dll")]
@@ -451,6 +454,7 @@ namespace BrasaToCommon
                 // OriginalRamp field.
                 IntPtr hdc = CreateDC(ThisDisplay.AdaptorName, ThisDisplay.AdaptorName, null, IntPtr.Zero);
                 ret = GetDeviceGammaRamp(hdc, ref OriginalRamp);
+                DeleteDC(hdc);
             }
             catch (Exception ex)
             {
@@ -554,6 +558,7 @@ namespace BrasaToCommon
 
                 IntPtr hdc = CreateDC(ThisDisplay.AdaptorName, ThisDisplay.AdaptorName, null, IntPtr.Zero);
                 ret = SetDeviceGammaRamp(hdc, ref ramp);
+                DeleteDC(hdc);
 
                 if (Globals.debug)
                     File.AppendAllText(Common.GetLogFilePath(), "GSDF::SetDeviceGammaRampM. Result: " + ret.ToString() + Environment.NewLine);

@@ -246,7 +246,7 @@ namespace BrasaToCommon
                     rampCorrectedGamma.Blue[i] = (ushort)(blueDDL << 6);
                 }
                 if (Globals.debug)
-                    System.IO.File.AppendAllText(ConfigFileUtils.Common.GetLogFilePath(), i.ToString() + "," + mGSDF.OptimisedFor8Bit.ToString() + "," + fi.ToString() +  "," + mGSDF.IdealLum[i].ToString() + "," + mGSDF.InterpolatedMeasuredLum[fi].ToString() + "," + i.ToString() + "," + Environment.NewLine);
+                    System.IO.File.AppendAllText(ConfigFileUtils.Common.GetLogFilePath(), i.ToString() + "," + mGSDF.OptimisedFor8Bit.ToString() + "," + fi.ToString() +  "," + mGSDF.IdealLum[i].ToString() + "," + mGSDF.InterpolatedMeasuredLum[fi].ToString() + "," + rampCorrectedGamma.Red[i].ToString() + "," + Environment.NewLine);
             }
 
 

@@ -23,9 +23,9 @@ namespace BrasaToCommon
             MemoryStream stream = new MemoryStream();
             BinaryWriter writer = new BinaryWriter(stream);
 
-            // Byte count, not sample count: 88200 bytes per second is 44100 samples times 2 bytes.
-            // Integer math truncates, so 1500 ms gives 132300.
-            double tmp1 = 88200 * msDuration / 1000;
+            // Sample count: 44100 samples per second. Integer math truncates, so 1500 ms gives
+            // 66150.
+            double tmp1 = 44100 * msDuration / 1000;
             var n = (int)tmp1;
             // Evaluates to 2 bytes for one channel of 16 bits: (16 + 7) / 8 = 2.
             short bytesPerSample = (short)(1 * ((16 + 7) / 8));

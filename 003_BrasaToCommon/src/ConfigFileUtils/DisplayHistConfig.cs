@@ -18,10 +18,9 @@ namespace ConfigFileUtils
 
     {
         /// <summary>
-        /// Static, shared by all instances; the last constructor call decides the file for every
-        /// instance.
+        /// The config file of this instance, named in the constructor.
         /// </summary>
-        static Globals.ConfigNames ConfigFileName;
+        Globals.ConfigNames ConfigFileName;
 
         /// <summary>
         /// This object reads, writes and manipulates the history sections of the config file

@@ -26,10 +26,9 @@ namespace ConfigFileUtils
     public class DisplaysConfig
     {
         /// <summary>
-        /// Static, shared by all DisplaysConfig instances; the last constructor call decides which
-        /// file every instance uses.
+        /// The config file of this instance, named in the constructor.
         /// </summary>
-        static ConfigNames ConfigFileName;
+        ConfigNames ConfigFileName;
         /// <summary>
         /// This object reads, writes and manipulates the display config file
         /// </summary>
@@ -114,8 +113,9 @@ namespace ConfigFileUtils
                                     ConfigurationUserLevel.None);
             DisplaysSection displaySection = NotDefaultConfigNotDefault.GetSection("DisplaysSection") as DisplaysSection;
 
-            // if all displays are to have this setting value do that here
-            if (UpDateAll == true)
+            // if all displays are to have this setting value do that here; with no section the
+            // single update below reports it
+            if (UpDateAll == true && displaySection != null)
             {
                 // iterate the displays
                 foreach (DisplayConfigElement dispElem in displaySection.Displays)
@@ -138,9 +138,12 @@ namespace ConfigFileUtils
                                         new ExeConfigurationFileMap { ExeConfigFilename = MyConfig.GetConfigFileName(ConfigFileName) },
                                         ConfigurationUserLevel.None);
                 DisplaysSection displaySection = NotDefaultConfigNotDefault.GetSection("DisplaysSection") as DisplaysSection;
+                if (displaySection == null)
+                    throw new ConfigurationErrorsException("Config DisplaysSection is null");
 
-                //get the DisplayElement for the DisplayID
+                //get the DisplayElement for the DisplayID, a new one for a display not yet stored
                 DisplayConfigElement disp = displaySection.Displays[DisplayID];
+                if (disp == null) displaySection.Displays.Add(disp = new DisplayConfigElement { DisplayID = DisplayID });
                 // Names must match exactly and case-sensitively; an unknown name changes nothing,
                 // but the file is still saved.
                 if (DisplayVariableName == "PhotometerCalType")
@@ -175,8 +178,7 @@ namespace ConfigFileUtils
             }
             catch (ConfigurationErrorsException e)
             {
-                // Only configuration errors end up here; a missing section or unknown DisplayID
-                // throws NullReferenceException to the caller.
+                // A missing section ends up here too.
                 System.IO.File.AppendAllText(Common.GetLogFilePath(),
                     "Exception during UpdateDisplaySetting() Message: " + e.Message + Environment.NewLine);
                 MessageBox.Show("Error writing Display Config settings. Message: " + e.Message);
@@ -314,8 +316,8 @@ namespace ConfigFileUtils
             {
                 MessageBox.Show(e.Message, "Error reading config settings",
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
-                // "Error" is returned as the setting value on failure.
-                DisplaySetting = "Error";
+                // The caller's default stands in for the setting that could not be read.
+                DisplaySetting = Setting.Value;
             }
 
             return DisplaySetting;

@@ -19,10 +19,9 @@ namespace ConfigFileUtils
     {
 
         /// <summary>
-        /// Static field: every MyConfig instance shares it, so constructing one with another name
-        /// sends the methods of all existing instances to that file as well.
+        /// The config file of this instance, named in the constructor.
         /// </summary>
-        static ConfigNames ConfigFileName;
+        ConfigNames ConfigFileName;
         
         public MyConfig(ConfigNames CalFileName)
         {
@@ -170,9 +169,8 @@ namespace ConfigFileUtils
                 System.IO.File.AppendAllText(Common.GetLogFilePath(),
                     "Exception during LoadAppSetting() Message: " + e.Message + Environment.NewLine);
                 MessageBox.Show("Error reading app settings ");
-                // "Error" comes back as if it were the stored value, so callers can only tell by
-                // comparing the string.
-                return "Error";
+                // The caller's default stands in for the setting that could not be read.
+                return KeyDefault;
             }
         }
 
