@@ -63,6 +63,7 @@ namespace PeldeFenApplyCal
             FormUserChecks formUserChecks = new FormUserChecks();
             // ShowDialog is modal and blocks until the checks form is closed.
             formUserChecks.ShowDialog();
+            formUserChecks.Dispose();
         }
 
 
@@ -71,7 +72,7 @@ namespace PeldeFenApplyCal
             if (!isAboutLoaded)
             {
                 isAboutLoaded = true;
-                new StatusForm().ShowDialog();
+                using (StatusForm statusForm = new StatusForm()) statusForm.ShowDialog();
 
                 isAboutLoaded = false;
             }

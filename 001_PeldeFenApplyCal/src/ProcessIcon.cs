@@ -238,8 +238,8 @@ namespace PeldeFenApplyCal
                 else
                     LastCalDate = System.DateTime.Now.AddMonths(-1* (monthsReminder + 1));
 
-                //calculate recal date
-                if (LastCalDate.AddMonths(monthsReminder) < System.DateTime.Now)
+                //calculate recal date, only when the user wants the reminder
+                if (setCalibratioReminder == "True" && LastCalDate.AddMonths(monthsReminder) < System.DateTime.Now)
                 {
                     tm1 = new Timer();
                     // The delay of 90 seconds keeps this balloon clear of the 5-second applied
@@ -345,11 +345,14 @@ namespace PeldeFenApplyCal
                                 && TestGSDFCalAppsComp[di.DisplayIndex].OriginalRamp.Blue.SequenceEqual(TestGSDFCalAppsComp[di.DisplayIndex].CorrectedRAMP.Blue)))
                                 {
                                     // Reapplies the stored ramp if any of the three channels
-                                    // differs from it.
-                                    TestGSDFCalAppsComp[di.DisplayIndex].SetDICOMRAMP(TestGSDFCalAppsComp[di.DisplayIndex].CorrectedRAMP);
-                                    GlobalCalStatus.DisplayCalStatus.Find(d => d.Display.DisplayID == di.DisplayID).calApplied = true;
+                                    // differs from it. A display connected since start-up gets
+                                    // its status entry here.
+                                    bool reapplied = TestGSDFCalAppsComp[di.DisplayIndex].SetDICOMRAMP(TestGSDFCalAppsComp[di.DisplayIndex].CorrectedRAMP);
+                                    CalStatus cs = GlobalCalStatus.DisplayCalStatus.Find(d => d.Display.DisplayID == di.DisplayID);
+                                    if (cs == null) GlobalCalStatus.DisplayCalStatus.Add(cs = new CalStatus { Display = di });
+                                    cs.calApplied = reapplied;
 
-                                    RecalRequired = true;
+                                    if (reapplied) RecalRequired = true;
                                 }
                             }
 

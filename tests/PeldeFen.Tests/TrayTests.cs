@@ -104,6 +104,39 @@ namespace PeldeFen.Tests
         }
 
         [Fact]
+        public void WatchdogReappliesRampOfDisplayConnectedAfterStart()
+        {
+            RAMP Stored = StoreRamp();
+            StartTray();
+            GlobalCalStatus.DisplayCalStatus.Clear();   // the display was not there at the start
+            DeviceRamp().SetDeviceLinearGammaRamp();
+            int Boxes = 0;
+            using (Timer Closer = new Timer { Interval = 200, Enabled = true })
+            {
+                Closer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => { Boxes++; f.Close(); });
+                ProcessIcon.CheckGammaRAMPUnchanged(null, EventArgs.Empty);
+            }
+
+            Assert.Equal(0, Boxes);
+            Assert.Equal(Stored.Green, DeviceRamp().OriginalRamp.Green);
+            Assert.True(GlobalCalStatus.DisplayCalStatus.Single(d => d.Display.DisplayID == Disp.DisplayID).calApplied);
+        }
+
+        [Fact]
+        public void WatchdogWhoseReapplyIsRefusedMarksDisplayNotApplied()
+        {
+            StoreRamp();
+            StartTray();
+            // a display state that can't be written: the driver refuses the ramp
+            string StateBefore = Environment.GetEnvironmentVariable("PELDEFEN_DISPLAY_STATE");
+            Environment.SetEnvironmentVariable("PELDEFEN_DISPLAY_STATE", Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "state"));
+            try { ProcessIcon.CheckGammaRAMPUnchanged(null, EventArgs.Empty); }
+            finally { Environment.SetEnvironmentVariable("PELDEFEN_DISPLAY_STATE", StateBefore); }
+
+            Assert.False(GlobalCalStatus.DisplayCalStatus.Single(d => d.Display.DisplayID == Disp.DisplayID).calApplied);
+        }
+
+        [Fact]
         public void TrialOverAndNoKeyAppliesNothing()
         {
             // The install date as LoadAppSetting stores it, eleven days back
