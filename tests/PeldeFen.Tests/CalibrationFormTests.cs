@@ -108,6 +108,28 @@ namespace PeldeFen.Tests
         }
 
         [Fact]
+        public void CalibrationEndsWhenThePhotometerStopsAnswering()
+        {
+            Call("CalibrateGammabutton_Click", Get<Button>("buttonCaliGamma"));
+            var Sensor = (i1d3Photometer)typeof(DisplayCallibration).GetField("i1d3sensor", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            Sensor.i1d3PDeviceClose(Sensor.i1d3Handle);    // unplugged during the run
+            RunTicks(() => Get<Button>("buttonExitDisplayCal").Enabled);
+
+            Assert.True(Get<Button>("buttonExitDisplayCal").Enabled);
+            Assert.False(Gsdf.CalCompleted);
+        }
+
+        [Fact]
+        public void DisplayConnectedAfterTheStartGetsItsOwnCalibration()
+        {
+            Cal.gsdf = new GSDF[0];    // the window opened before the display was connected
+            Call("SystemEvents_DisplaySettingsChanged", null);
+
+            Assert.Equal(Cal.displaysInfo.Display[0].DisplayID, Gsdf.ThisDisplay.DisplayID);
+            Assert.Equal(0.2, Gsdf.LambSet);
+        }
+
+        [Fact]
         public void UniformityRunStoresItsResult()
         {
             Call("buttonMeasureUniformity_Click", Get<Button>("buttonMeasureUniformity"));

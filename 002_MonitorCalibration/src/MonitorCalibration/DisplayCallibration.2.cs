@@ -311,6 +311,8 @@ namespace MonitorCalibration
 
         }
 
+        NotifyIcon DisplayChangeNotification;
+
         /// <summary>
         /// Re-reads monitor information after a display change, rebuilds both display selectors and
         /// selects the first display in each.
@@ -318,7 +320,9 @@ namespace MonitorCalibration
         private void SystemEvents_DisplaySettingsChanged(object sender, EventArgs e)
         {
 
-            NotifyIcon notification = new NotifyIcon()
+            // Only the icon of the latest change is kept.
+            DisplayChangeNotification?.Dispose();
+            NotifyIcon notification = DisplayChangeNotification = new NotifyIcon()
             {
                 Visible = true,
                 BalloonTipIcon = ToolTipIcon.Info,
@@ -330,6 +334,14 @@ namespace MonitorCalibration
 
             displaysInfo.GetMonitorWin32Info(Globals.debug);
 
+            // One GSDF per detected monitor, as at load: a display new at its index gets its own.
+            Array.Resize(ref gsdf, displaysInfo.NumMonitors);
+            for (int i = 0; i < displaysInfo.NumMonitors; i++)
+            {
+                if (gsdf[i] != null && gsdf[i].ThisDisplay.DisplayID == displaysInfo.Display[i].DisplayID) continue;
+                gsdf[i] = new GSDF(displaysInfo.Display[i]);
+                gsdf[i].InitGSDFCalcArrayLen(ConfigAppSettings.checkBox8BitDepth == "True");
+            }
 
             ComboBoxDisplaySelector.Items.Clear();
             comboBoxSelectDisplayCalFactors.Items.Clear();

@@ -30,7 +30,6 @@ namespace MonitorCalibration
         {
 
             ComboBoxDisplaySelector.Enabled = Enable;
-            comboBoxSelectDisplayCalFactors.Enabled = Enable;
             checkBoxSetSameCalFacgtorsForAll.Enabled = Enable;
             if(!checkBoxSetSameCalFacgtorsForAll.Checked)comboBoxSelectDisplayCalFactors.Enabled = Enable;
 
@@ -437,8 +436,8 @@ namespace MonitorCalibration
                 }
                 
 
-                // The counter advances only after a successful reading; after a failed status the
-                // timer is not restarted and no further patch is measured.
+                // The counter advances only after a successful reading; a failed reading ends the
+                // run below.
                 MeasurmentNo++;
                 if (MeasurmentNo < Patches.Set()[SelectedGreyPatchSet].GreyPatchs.Length)
                 {
@@ -520,6 +519,13 @@ namespace MonitorCalibration
                     }
                     DisplayIconInPictureBox_MouseLeave(sender, e);
                 }
+            }
+            else
+            {
+                MeasureGammaTimer.Tick -= new System.EventHandler(this.MeasureGammaTimer_Tick);
+                EndRecording();
+                DisplayIconInPictureBox_MouseLeave(null, null);
+                MessageBox.Show("Measurement failed: " + status.ToString() + ". Check the photometer is connected and start again.", "Measurment Failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
         }

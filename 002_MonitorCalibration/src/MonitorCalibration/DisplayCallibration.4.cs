@@ -100,6 +100,7 @@ namespace MonitorCalibration
                         // outline the backing rectangle if measuring this patch
                         if (yLoc * 3 + xl == point1to9) //point1to9 is the location patch being measured
                         {
+                            RectanglePen.Dispose();
                             RectanglePen = new Pen(Color.FromArgb(TestGreyValue / 2, TestGreyValue / 2, TestGreyValue / 2));
                             RectanglePen.Width = 8;
                             // draw outline
@@ -159,13 +160,19 @@ namespace MonitorCalibration
 
                             g.DrawString(StrMeasure, MonaspaceRadonBFont, yellowbrush, (float)StringXLoc, (float)StringYLoc);
                         }
+                        RectanglePen.Dispose();
                     }
                 }
-
+                brushbackpatch.Dispose();
+                brushforepatch.Dispose();
+                yellowbrush.Dispose();
             }
+            MonaspaceRadonBFont.Dispose();
+            ArialFont.Dispose();
             // The grid is drawn into a bitmap and shown through PicBox, so the form is repainted
             // from the bitmap and the drawing is not redone.
             PicBox.Bounds = ScreenPatchForm.ClientRectangle;
+            PicBox.Image?.Dispose();    // the previous patch's bitmap
             PicBox.Image = b;
             ScreenPatchForm.Show();
             PicBox.Refresh();
