@@ -32,22 +32,4 @@ namespace MonitorCalibration
 
 
     }
-
-
-
-    static class Program
-    {
-        /// <summary>
-        /// The main entry point for the application.
-        /// </summary>
-        [STAThread]
-        static void Main(string[] args)
-        {
-            Globals.debug = args.Contains("d"); // e.g. d
-            
-            Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new DisplayCallibration());
-        }
-    }
 }
