@@ -99,7 +99,7 @@ namespace PeldeFenApplyCal
 
             try
             {
-                bool gammaRAMP1 = false;
+                bool rampApplied = false;
                 bool allCalsApplied = true;
                 DebugFile.Add("Started to read configurations. " + System.DateTime.Now.ToLocalTime().ToString());
                 //== Load config
@@ -168,11 +168,11 @@ namespace PeldeFenApplyCal
     
                             if (ArraySum > 0)
                             {
-                                gammaRAMP1 = TestGSDFCalAppsComp[di.DisplayIndex].SetDICOMRAMP(TestGSDFCalAppsComp[di.DisplayIndex].CorrectedRAMP);
-                                if (gammaRAMP1)
+                                rampApplied = TestGSDFCalAppsComp[di.DisplayIndex].SetDICOMRAMP(TestGSDFCalAppsComp[di.DisplayIndex].CorrectedRAMP);
+                                if (rampApplied)
                                 {
                                     GlobalCalStatus.DisplayCalStatus.Find(d => d.Display.DisplayID == di.DisplayID).calApplied = true;
-                                    DebugFile.Add(gammaRAMP1 + " Set Gamma Ramp for " + di.DisplayID);
+                                    DebugFile.Add(rampApplied + " Set Gamma Ramp for " + di.DisplayID);
                                 }
                                 else
                                 {
