@@ -265,7 +265,7 @@ namespace PeldeFenApplyCal
                  }
              }
 
-             catch (Exception gammaException)
+             catch (Exception)
              {
              }
 
