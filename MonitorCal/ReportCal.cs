@@ -283,16 +283,16 @@ namespace MonitorCal
         }
         public DisplayInfoStruct[] GetScreenInfo()
         {
-            DisplaysInfo disp = new DisplaysInfo();
-            disp.GetMonitorWin32Info(false);
-            List<DisplayInfoStruct> dIS = disp.Display.ToList();
+            DisplaysInfo displayInfo = new DisplaysInfo();
+            displayInfo.GetMonitorWin32Info(false);
+            List<DisplayInfoStruct> dIS = displayInfo.Display.ToList();
 
             foreach (GSDF g in gsdfp)
             {
                 // This removes the entry found by DisplayIndex, so DisplayIndex must be a valid
-                // position in disp.Display. List.Remove returns false rather than throwing when
+                // position in displayInfo.Display. List.Remove returns false rather than throwing when
                 // the entry is already gone.
-                if (!g.CheckCompleted) dIS.Remove(disp.Display[g.ThisDisplay.DisplayIndex]);
+                if (!g.CheckCompleted) dIS.Remove(displayInfo.Display[g.ThisDisplay.DisplayIndex]);
 
             }
 
