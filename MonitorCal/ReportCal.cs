@@ -54,10 +54,10 @@ namespace MonitorCal
             // the PDF and fills ReportDate.
             string lastCalDate = CalHistData.OrderByDescending(x => x.CalibrationDate).First().CalibrationDate;
 
-            List<ValuePairs> GetStnd = GetApplicableStandardInfo();
+            List<ValuePairs> StndInfo = GetApplicableStandardInfo();
             ReportDataSource ApplicStnd = new ReportDataSource();
             ApplicStnd.Name = "DataSetApplicStnd";
-            ApplicStnd.Value = GetStnd;
+            ApplicStnd.Value = StndInfo;
 
             ScreenData = GetScreenInfo();
             ReportDataSource MonitorInfoDataSource = new ReportDataSource();
