@@ -182,35 +182,35 @@ namespace MonitorCal
             }
             public List<GraphDataContResp> GetContrastGraphData(GSDF gsdf)
             {
-                double gdeal = 0;
+                double ideal = 0;
                 List<GraphDataContResp> LRGraph = new List<GraphDataContResp>();
 
                 // The loop starts at 1, so index 0 is never plotted.
                 for (int i = 1; i < gsdf.Check.NumPoints; i++)
                 {
-                    gdeal = gsdf.Check.dL_LExpected[i];
+                    ideal = gsdf.Check.dL_LExpected[i];
                     // A measured dL/L of zero or less is plotted as 0.0001, so every point keeps a
                     // positive value. The bands are ±10% and ±20% of the expected value.
                     if (gsdf.Check.dL_LMeasured[i] > 0)
                         LRGraph.Add(new GraphDataContResp
                         {
                             XvalCR = gsdf.Check.dL_LJND[i],
-                            dLLIdeal = gdeal,
-                            plus10percnt = gdeal * 1.1,
-                            minus10percnt = gdeal * 0.9,
-                            plus20percnt = gdeal * 1.2,
-                            minus20percnt = gdeal * 0.8,
+                            dLLIdeal = ideal,
+                            plus10percnt = ideal * 1.1,
+                            minus10percnt = ideal * 0.9,
+                            plus20percnt = ideal * 1.2,
+                            minus20percnt = ideal * 0.8,
                             dLLMeasured = gsdf.Check.dL_LMeasured[i]
                         });
                     else
                         LRGraph.Add(new GraphDataContResp
                         {
                             XvalCR = gsdf.Check.dL_LJND[i],
-                            dLLIdeal = gdeal,
-                            plus10percnt = gdeal * 1.1,
-                            minus10percnt = gdeal * 0.9,
-                            plus20percnt = gdeal * 1.2,
-                            minus20percnt = gdeal * 0.8,
+                            dLLIdeal = ideal,
+                            plus10percnt = ideal * 1.1,
+                            minus10percnt = ideal * 0.9,
+                            plus20percnt = ideal * 1.2,
+                            minus20percnt = ideal * 0.8,
                             dLLMeasured = .0001
                         });
                 }
