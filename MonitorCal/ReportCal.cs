@@ -112,8 +112,7 @@ namespace MonitorCal
             string PDFName = "PeldeFen_" + Hardware.HwInfo.ComputerName + "_" + lastCalDate;
             // DisplayName becomes the default export file name, so characters that are illegal in
             // file names are replaced. For example, "a/b" becomes "a_b".
-            char[] invalids = System.IO.Path.GetInvalidFileNameChars();
-            foreach (char c in invalids) PDFName = PDFName.Replace(c, '_');
+            foreach (char c in System.IO.Path.GetInvalidFileNameChars()) PDFName = PDFName.Replace(c, '_');
             reportViewer1.LocalReport.DisplayName = PDFName;
 
             reportViewer1.RefreshReport();
@@ -312,9 +311,7 @@ namespace MonitorCal
 
             // Array.Find returns null when no standard has the configured title.
             LuminanceStandard useThis = Array.Find(LumStandards, p => p.Title == Standard);
-            List<ValuePairs> vp = DisplayCalStandardsClass.ReturnListofStandardDisplay(useThis);
-
-            return vp;
+            return DisplayCalStandardsClass.ReturnListofStandardDisplay(useThis);
         }
 
 
@@ -326,7 +323,7 @@ namespace MonitorCal
             // be requested. ScreenData must already be filled by the Load handler.
             foreach (DisplayInfoStruct d in ScreenData) if (display == d.DisplayIndex) DispStr = d;
 
-            List<SubHeaderInfo> shi = new List<SubHeaderInfo>
+            return new List<SubHeaderInfo>
             {
                 new SubHeaderInfo{Label = "Date" , Value = DateTime.Now.ToShortDateString()},
                 new SubHeaderInfo{Label = "Owner" , Value = ConfigAppSettings.OwnerName},
@@ -336,7 +333,6 @@ namespace MonitorCal
                 new SubHeaderInfo{Label = "Display ID" , Value = DispStr.DisplayID},
                 new SubHeaderInfo{Label = "Graphics Card" , Value =DispStr.AdaptorString }
             };
-            return shi;
         }
     }
 }
