@@ -32,7 +32,7 @@ namespace Microsoft.Reporting.WinForms
 
         public void SetParameters(IEnumerable<ReportParameter> parameters)
         {
-            Refuse(Load(ReportEmbeddedResource), parameters);
+            RefuseUndeclared(Load(ReportEmbeddedResource), parameters);
             foreach (ReportParameter p in parameters)
             {
                 Parameters.RemoveAll(x => x.Name == p.Name);
@@ -57,7 +57,7 @@ namespace Microsoft.Reporting.WinForms
         }
 
         // a parameter that the definition does not declare is refused
-        static void Refuse(XElement Report, IEnumerable<ReportParameter> parameters)
+        static void RefuseUndeclared(XElement Report, IEnumerable<ReportParameter> parameters)
         {
             List<string> Declared = Report.Descendants(Report.Name.Namespace + "ReportParameter").Select(p => (string)p.Attribute("Name")).ToList();
             foreach (ReportParameter p in parameters)
@@ -93,7 +93,7 @@ namespace Microsoft.Reporting.WinForms
                     ReportParameterCollection SubParameters = new ReportParameterCollection();
                     foreach (XElement p in Sub.Elements(ns + "Parameters").Elements(ns + "Parameter"))
                         SubParameters.Add(new ReportParameter((string)p.Attribute("Name"), Evaluate(p.Element(ns + "Value").Value, Row)));
-                    Refuse(Load(SubResource), SubParameters);
+                    RefuseUndeclared(Load(SubResource), SubParameters);
                     SubreportProcessingEventArgs e = new SubreportProcessingEventArgs(SubParameters);
                     SubreportProcessing?.Invoke(this, e);
                     Render(Text, SubResource, SubParameters, e.DataSources, Indent + "    ");
