@@ -118,7 +118,7 @@ namespace MonitorCalibration
         /// </summary>
         private void PassCriteria_Validated(object sender, EventArgs e)
         {
-            MyConfig ConfigSettings = new MyConfig((ConfigNames)0);
+            MyConfig ConfigSettings = new MyConfig(ConfigNames.BrasaTo);
             ConfigSettings.AddUpdateAppSettings(ConfigConstants.LmaxPass.Key, textBoxLmaxPassCriteria.Text);
             ConfigSettings.AddUpdateAppSettings(ConfigConstants.LumRatioPass.Key, textBoxLumRatioPassCriteria.Text);
             ConfigSettings.AddUpdateAppSettings(ConfigConstants.GSDFdLlFitPass.Key, textBoxGSDFFitPassCriteria.Text);
@@ -134,7 +134,7 @@ namespace MonitorCalibration
         /// </summary>
         private void OwnerInformation_Validated(object sender, EventArgs e)
         {
-            MyConfig ConfigSettings = new MyConfig((ConfigNames)0);
+            MyConfig ConfigSettings = new MyConfig(ConfigNames.BrasaTo);
             ConfigAppSettings.ComputerCommonName = textBoxComputerCommonName.Text;
             ConfigAppSettings.ComputerLocation = textBoxComputerLocation.Text;
             ConfigAppSettings.OwnerName = textBoxOwnerName.Text;
@@ -147,7 +147,7 @@ namespace MonitorCalibration
 
         private void checkBox8BitDepth_CheckedChanged(object sender, EventArgs e)
         {
-            MyConfig ConfigSettings = new MyConfig((ConfigNames)0);
+            MyConfig ConfigSettings = new MyConfig(ConfigNames.BrasaTo);
             ConfigSettings.AddUpdateAppSettings(ConfigConstants.checkBox8BitDepth.Key, checkBox8BitDepth.Checked.ToString());
             foreach (GSDF g in gsdf)
             {
@@ -159,31 +159,31 @@ namespace MonitorCalibration
 
         private void checkBoxUniformBeep_CheckedChanged(object sender, EventArgs e)
         {
-            MyConfig ConfigSettings = new MyConfig((ConfigNames)0);
+            MyConfig ConfigSettings = new MyConfig(ConfigNames.BrasaTo);
             ConfigSettings.AddUpdateAppSettings(ConfigConstants.checkBoxUniformBeep.Key, checkBoxUniformBeep.Checked.ToString());
         }
 
         private void checkBoxCIED65_CheckedChanged(object sender, EventArgs e)
         {
-            MyConfig ConfigSettings = new MyConfig((ConfigNames)0);
+            MyConfig ConfigSettings = new MyConfig(ConfigNames.BrasaTo);
             ConfigSettings.AddUpdateAppSettings(ConfigConstants.checkBoxCIED65.Key, checkBoxCIED65.Checked.ToString());
         }
 
         private void checkBoxAutoReminer_CheckedChanged(object sender, EventArgs e)
         {
-            MyConfig ConfigSettings = new MyConfig((ConfigNames)0);
+            MyConfig ConfigSettings = new MyConfig(ConfigNames.BrasaTo);
             ConfigSettings.AddUpdateAppSettings(ConfigConstants.checkBoxSetCalibratioReminder.Key, checkBoxAutoReminer.Checked.ToString());
         }
 
         private void comboBoxReminderMonths_SelectedIndexChanged(object sender, EventArgs e)
         {
-            MyConfig ConfigSettings = new MyConfig((ConfigNames)0);
+            MyConfig ConfigSettings = new MyConfig(ConfigNames.BrasaTo);
             ConfigSettings.AddUpdateAppSettings(ConfigConstants.comboBoxReminderMonths.Key, comboBoxReminderMonths.Text);
         }
 
         private void LumCheckPointsComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            MyConfig ConfigSettings = new MyConfig((ConfigNames)0);
+            MyConfig ConfigSettings = new MyConfig(ConfigNames.BrasaTo);
             SelectedGreyPatchCheckSet = LumCheckPointsComboBox.SelectedIndex;
             ConfigSettings.AddUpdateAppSettings(ConfigConstants.LuminanceCheckPatchSet.Key, LumCheckPointsComboBox.Text);
         }

@@ -228,7 +228,7 @@ namespace MonitorCalibration
 
         private void Luminance_Patches_comboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            MyConfig ConfigSettings = new MyConfig((ConfigNames)0);
+            MyConfig ConfigSettings = new MyConfig(ConfigNames.BrasaTo);
             SelectedGreyPatchCalSet = ComboBoxLumCalPoints.SelectedIndex;
             ConfigSettings.AddUpdateAppSettings("LuminanceCalPatchSet", ComboBoxLumCalPoints.Text);
         }
@@ -269,7 +269,7 @@ namespace MonitorCalibration
 
         private void ComboBoxDisplaySelector_SelectedIndexChanged(object sender, EventArgs e)
         {
-            MyConfig ConfigSettings = new MyConfig((ConfigNames)0);
+            MyConfig ConfigSettings = new MyConfig(ConfigNames.BrasaTo);
             ClearChart(ref ChartLuminance);
             ClearChart(ref chartContrastResponse);
             ClearChart(ref chartJNDEr);
@@ -283,7 +283,7 @@ namespace MonitorCalibration
 
         private void UpdateTargetCalFactors(string DeviceID)
         {
-            DisplaysConfig displaySettings = new DisplaysConfig((ConfigNames)0);
+            DisplaysConfig displaySettings = new DisplaysConfig(ConfigNames.BrasaTo);
             textBoxLamb.Text = displaySettings.LoadDisplaySetting(DeviceID, DisplayVar.Lamb);
             textBoxLmin.Text = displaySettings.LoadDisplaySetting(DeviceID, DisplayVar.Lmin);
             textBoxLmax.Text = displaySettings.LoadDisplaySetting(DeviceID, DisplayVar.Lmax);
@@ -319,7 +319,7 @@ namespace MonitorCalibration
 
         private void comboBoxWhichStandard_SelectedIndexChanged(object sender, EventArgs e)
         {
-            MyConfig ConfigSettings = new MyConfig((ConfigNames)0);
+            MyConfig ConfigSettings = new MyConfig(ConfigNames.BrasaTo);
             ConfigSettings.AddUpdateAppSettings(ConfigConstants.comboBoxWhichStandard.Key, comboBoxWhichStandard.SelectedItem.ToString());
             common.luminanceStandard = Array.Find(LumStandards, p => p.Title == (string)comboBoxWhichStandard.SelectedItem);
             UpdateReferenceStandardDisplay(ReturnListofStandardDisplay(common.luminanceStandard));
@@ -381,7 +381,7 @@ namespace MonitorCalibration
 
         private void checkBoxAutoMeasureAndCheck_CheckedChanged(object sender, EventArgs e)
         {
-            MyConfig ConfigSettings = new MyConfig((ConfigNames)0);
+            MyConfig ConfigSettings = new MyConfig(ConfigNames.BrasaTo);
             ConfigSettings.AddUpdateAppSettings(ConfigConstants.checkBoxAutoMeasureAndCheck.Key, checkBoxAutoMeasureAndCheck.Checked.ToString());
         }
 
@@ -390,7 +390,7 @@ namespace MonitorCalibration
             // Out-of-range Lmax returns null, and assigning null to Text leaves the box empty. The
             // empty value is then stored and LmaxSet becomes null.
             textBoxLmax.Text = testIfNumberAndInRange(textBoxLmax.Text, 100.0, 10000.0, null);
-            DisplaysConfig ConfigSettings = new DisplaysConfig((ConfigNames)0);
+            DisplaysConfig ConfigSettings = new DisplaysConfig(ConfigNames.BrasaTo);
             ConfigSettings.DisplaySettingUpdate(Display.DisplayID,
                                                 "Lmax",
                                                 textBoxLmax.Text,
@@ -411,7 +411,7 @@ namespace MonitorCalibration
         }
         private void textBoxLamb_Validating()
         {
-            DisplaysConfig ConfigSettings = new DisplaysConfig((ConfigNames)0);
+            DisplaysConfig ConfigSettings = new DisplaysConfig(ConfigNames.BrasaTo);
             textBoxLamb.Text = testIfNumberAndInRange(textBoxLamb.Text, 0.0, 20, "0");
 
             // Lamb and Lmin are stored against the display picked in
@@ -433,7 +433,7 @@ namespace MonitorCalibration
 
         private void textBoxLmin_Validated(object sender, EventArgs e)
         {
-            DisplaysConfig ConfigSettings = new DisplaysConfig((ConfigNames)0);
+            DisplaysConfig ConfigSettings = new DisplaysConfig(ConfigNames.BrasaTo);
             textBoxLmin.Text = testIfNumberAndInRange(textBoxLmin.Text, 0.0, 20, "0");
             string SelectedDeviceID = Array.Find(displaysInfo.Display, d => d.DisplayIndex == (uint)comboBoxSelectDisplayCalFactors.SelectedIndex).DisplayID;
             ConfigSettings.DisplaySettingUpdate(SelectedDeviceID,
@@ -462,7 +462,7 @@ namespace MonitorCalibration
 
         private void comboBoxDisplayTechnology_Validated(object sender, CancelEventArgs e)
         {
-            DisplaysConfig ConfigSettings = new DisplaysConfig((ConfigNames)0);
+            DisplaysConfig ConfigSettings = new DisplaysConfig(ConfigNames.BrasaTo);
 
             ComboBox cb = (ComboBox)sender;
             string text = (string)cb.SelectedItem;
@@ -644,10 +644,10 @@ namespace MonitorCalibration
 
         private void checkBoxSetSameCalFacgtorsForAll_CheckedChanged(object sender, EventArgs e)
         {
-            MyConfig ConfigSettings = new MyConfig((ConfigNames)0);
+            MyConfig ConfigSettings = new MyConfig(ConfigNames.BrasaTo);
             ConfigSettings.AddUpdateAppSettings(ConfigConstants.checkBoxSetSameCalFacgtorsForAll.Key, checkBoxSetSameCalFacgtorsForAll.Checked.ToString());
 
-            DisplaysConfig displaySettings = new DisplaysConfig((ConfigNames)0);
+            DisplaysConfig displaySettings = new DisplaysConfig(ConfigNames.BrasaTo);
 
             if (checkBoxSetSameCalFacgtorsForAll.Checked)
             {
