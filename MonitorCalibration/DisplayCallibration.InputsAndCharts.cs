@@ -158,7 +158,7 @@ namespace MonitorCalibration
                             int StringXLoc = BackRectangle.X + BackRectangle.Width / 2 - (int)(StringSize.Width) / 2;
                             int StringYLoc = BackRectangle.Y + BackRectangle.Height / 2 - (int)(StringSize.Height) / 2;
 
-                            g.DrawString(StrMeasure, MonaspaceRadonBFont, yellowbrush, (float)StringXLoc, (float)StringYLoc);
+                            g.DrawString(StrMeasure, MonaspaceRadonBFont, yellowbrush, StringXLoc, StringYLoc);
                         }
                         RectanglePen.Dispose();
                     }
@@ -220,7 +220,7 @@ namespace MonitorCalibration
             ClearChart(ref chartJNDEr);
             ClearChart(ref chartColour);
             ClearMeasuredData();
-            gsdf[(int)Display.DisplayIndex].SetDeviceOriginalGammaRamp();
+            gsdf[Display.DisplayIndex].SetDeviceOriginalGammaRamp();
 
 
         }
@@ -235,14 +235,14 @@ namespace MonitorCalibration
 
         private void ClearMeasuredData()
         {
-            gsdf[(int)Display.DisplayIndex].LmaxMeas = null;
-            gsdf[(int)Display.DisplayIndex].LminMeas = null;
-            gsdf[(int)Display.DisplayIndex].LDashMaxMeas = null;
-            gsdf[(int)Display.DisplayIndex].LDashMinMeas = null;
-            gsdf[(int)Display.DisplayIndex].LumRatioMeasured = null;
-            gsdf[(int)Display.DisplayIndex].GSDFMaxErrorMeasuredCheck = null;
+            gsdf[Display.DisplayIndex].LmaxMeas = null;
+            gsdf[Display.DisplayIndex].LminMeas = null;
+            gsdf[Display.DisplayIndex].LDashMaxMeas = null;
+            gsdf[Display.DisplayIndex].LDashMinMeas = null;
+            gsdf[Display.DisplayIndex].LumRatioMeasured = null;
+            gsdf[Display.DisplayIndex].GSDFMaxErrorMeasuredCheck = null;
             UpdateCalDataGrid();
-            gsdf[(int)Display.DisplayIndex].Check.ClearArrays();
+            gsdf[Display.DisplayIndex].Check.ClearArrays();
             dataGridViewMeasureVals.Rows.Clear();
         }
 
@@ -277,8 +277,8 @@ namespace MonitorCalibration
             displaysInfo.CloseScreenNumberForms();
             Display = displaysInfo.Display[ComboBoxDisplaySelector.SelectedIndex];
             displaysInfo.IdentifyScreens((int)Display.DisplayIndex, "");
-            ConfigSettings.AddUpdateAppSettings(ConfigConstants.comboBoxWhichMonitor.Key, displaysInfo.Display[(int)Display.DisplayIndex].DisplayID);
-            UpdateTargetCalFactors(displaysInfo.Display[(int)Display.DisplayIndex].DisplayID);
+            ConfigSettings.AddUpdateAppSettings(ConfigConstants.comboBoxWhichMonitor.Key, displaysInfo.Display[Display.DisplayIndex].DisplayID);
+            UpdateTargetCalFactors(displaysInfo.Display[Display.DisplayIndex].DisplayID);
         }
 
         private void UpdateTargetCalFactors(string DeviceID)
@@ -291,19 +291,19 @@ namespace MonitorCalibration
             // When the stored text does not parse, Lamb falls back to the default held in
             // DisplayVar.Lamb. Lmax falls back to null, meaning no target is set.
             if (double.TryParse(textBoxLamb.Text, out Val))
-                gsdf[(int)Display.DisplayIndex].LambSet = Val;
+                gsdf[Display.DisplayIndex].LambSet = Val;
             else
-                gsdf[(int)Display.DisplayIndex].LambSet = double.Parse(DisplayVar.Lamb.Value);
+                gsdf[Display.DisplayIndex].LambSet = double.Parse(DisplayVar.Lamb.Value);
 
             if (double.TryParse(textBoxLmin.Text, out Val))
-                gsdf[(int)Display.DisplayIndex].LminSet = Val;
+                gsdf[Display.DisplayIndex].LminSet = Val;
             else
-                gsdf[(int)Display.DisplayIndex].LminSet = double.Parse(DisplayVar.Lmin.Value);
+                gsdf[Display.DisplayIndex].LminSet = double.Parse(DisplayVar.Lmin.Value);
 
             if (double.TryParse(textBoxLmax.Text, out Val))
-                gsdf[(int)Display.DisplayIndex].LmaxSet = Val;
+                gsdf[Display.DisplayIndex].LmaxSet = Val;
             else
-                gsdf[(int)Display.DisplayIndex].LmaxSet = null;
+                gsdf[Display.DisplayIndex].LmaxSet = null;
 
             UpdateCalDataGrid();
 
@@ -311,7 +311,7 @@ namespace MonitorCalibration
 
         private void button1_Click(object sender, EventArgs e)
         {
-            if (!gsdf[(int)Display.DisplayIndex].SetDeviceLinearGammaRamp())
+            if (!gsdf[Display.DisplayIndex].SetDeviceLinearGammaRamp())
             {
                 MessageBox.Show("Failed to Apply Gamma Correction", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
@@ -398,9 +398,9 @@ namespace MonitorCalibration
 
             double Val;
             if (double.TryParse(textBoxLmax.Text, out Val))
-                gsdf[(int)Display.DisplayIndex].LmaxSet = Val;
+                gsdf[Display.DisplayIndex].LmaxSet = Val;
             else
-                gsdf[(int)Display.DisplayIndex].LmaxSet = null;
+                gsdf[Display.DisplayIndex].LmaxSet = null;
 
             UpdateCalDataGrid();
         }
@@ -424,9 +424,9 @@ namespace MonitorCalibration
                                                 checkBoxSetSameCalFacgtorsForAll.Checked);
             double Val;
             if (double.TryParse(textBoxLamb.Text, out Val))
-                gsdf[(int)Display.DisplayIndex].LambSet = Val;
+                gsdf[Display.DisplayIndex].LambSet = Val;
             else
-                gsdf[(int)Display.DisplayIndex].LambSet = double.Parse(DisplayVar.Lamb.Value);
+                gsdf[Display.DisplayIndex].LambSet = double.Parse(DisplayVar.Lamb.Value);
 
             UpdateCalDataGrid();
         }
@@ -443,9 +443,9 @@ namespace MonitorCalibration
 
             double Val;
             if (double.TryParse(textBoxLmin.Text, out Val))
-                gsdf[(int)Display.DisplayIndex].LminSet = Val;
+                gsdf[Display.DisplayIndex].LminSet = Val;
             else
-                gsdf[(int)Display.DisplayIndex].LminSet = null;
+                gsdf[Display.DisplayIndex].LminSet = null;
 
             UpdateCalDataGrid();
         }
@@ -470,7 +470,7 @@ namespace MonitorCalibration
 
             // Find returns null when no entry matches the selected type, and reading .calEntry on
             // null then throws.
-            i1d3sensor.CurrentPhotometerCal = i1d3sensor.PhotomCalList.Find((BrasaToCommon.i1d3Photometer.CalEntryDesc item) => item.EDRtype == text).calEntry;
+            i1d3sensor.CurrentPhotometerCal = i1d3sensor.PhotomCalList.Find(item => item.EDRtype == text).calEntry;
             BrasaToCommon.i1d3Photometer.i1d3Status_t i1Status = i1d3sensor.i1d3PSetCalibration(i1d3sensor.i1d3Handle, i1d3sensor.CurrentPhotometerCal);
 
             ConfigSettings.DisplaySettingUpdate(SelectedDeviceID, "PhotometerCalType", text, checkBoxSetSameCalFacgtorsForAll.Checked);
@@ -676,19 +676,19 @@ namespace MonitorCalibration
                                                     checkBoxSetSameCalFacgtorsForAll.Checked);
                 double Val;
                 if (double.TryParse(textBoxLamb.Text, out Val))
-                    gsdf[(int)Display.DisplayIndex].LambSet = Val;
+                    gsdf[Display.DisplayIndex].LambSet = Val;
                 else
-                    gsdf[(int)Display.DisplayIndex].LambSet = double.Parse(DisplayVar.Lamb.Value);
+                    gsdf[Display.DisplayIndex].LambSet = double.Parse(DisplayVar.Lamb.Value);
 
                 if (double.TryParse(textBoxLmin.Text, out Val))
-                    gsdf[(int)Display.DisplayIndex].LminSet = Val;
+                    gsdf[Display.DisplayIndex].LminSet = Val;
                 else
-                    gsdf[(int)Display.DisplayIndex].LminSet = null;
+                    gsdf[Display.DisplayIndex].LminSet = null;
 
                 if (double.TryParse(textBoxLmax.Text, out Val))
-                    gsdf[(int)Display.DisplayIndex].LmaxSet = Val;
+                    gsdf[Display.DisplayIndex].LmaxSet = Val;
                 else
-                    gsdf[(int)Display.DisplayIndex].LmaxSet = null;
+                    gsdf[Display.DisplayIndex].LmaxSet = null;
 
                 UpdateCalDataGrid();
 
@@ -706,7 +706,7 @@ namespace MonitorCalibration
 
         public void UpdateCalDataGrid()
         {
-            PassFailData[] PassFail = gsdf[(int)Display.DisplayIndex].GetPassFailData();
+            PassFailData[] PassFail = gsdf[Display.DisplayIndex].GetPassFailData();
 
             dataGridMeasuredTargetVals.Rows.Clear();
 
@@ -730,7 +730,7 @@ namespace MonitorCalibration
             }
 
             dataGridMeasuredTargetVals.Height = headerHeight;
-            if (gsdf[(int)Display.DisplayIndex].OptimisedFor8Bit)
+            if (gsdf[Display.DisplayIndex].OptimisedFor8Bit)
                 toolStripStatusLabelBitDepth.Text = "Optimised for 8 bit graphics";
             else
                 toolStripStatusLabelBitDepth.Text = "Optimised for 10 bit graphics";

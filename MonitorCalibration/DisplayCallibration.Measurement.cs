@@ -359,7 +359,7 @@ namespace MonitorCalibration
             status = i1d3sensor.MeasuredXYZLuminanceWithDiffusorCheck(i1d3sensor.i1d3Handle, i1d3sensor.m_LumUnits, i1d3sensor.m_MeasMode, out dXYZMeasure, out dYxyCalc, out RGBCalc, out IntTime);
             // Repeats the reading until the diffusor is out of the light path or the user chooses
             // No, which ends the run.
-            while((int)status == (int)i1d3Photometer.i1d3Status_t.i1d3ErrorIntTimePolarizer)
+            while(status == i1d3Photometer.i1d3Status_t.i1d3ErrorIntTimePolarizer)
             {
 
                 DialogResult result = MessageBox.Show("Diffusor in wrong position. Luminance measurement requires diffusor off. Change diffusor postion and continue.", "Measurment Failed", MessageBoxButtons.YesNo, MessageBoxIcon.Error);
@@ -600,12 +600,12 @@ namespace MonitorCalibration
             if (gsdf[Display.DisplayIndex].OptimisedFor8Bit)
             {
                 Range = (UInt16)( (color[color.Length-1] >> 8) - (color[0] >> 8));
-                Range30 = ((double)Range / (double)255) > 0.3;
+                Range30 = ((double)Range / 255) > 0.3;
             }
             else
             {
                 Range = (UInt16)((color[color.Length - 1] >> 6) - (color[0] >> 6));
-                Range30 = ((double)Range / (double)1023) > 0.3;
+                Range30 = ((double)Range / 1023) > 0.3;
 
             }
             return (Range30);
