@@ -141,8 +141,7 @@ namespace MonitorCalibration
             double Lmax = UniformityMeasurments.Max();
             double Lmin = UniformityMeasurments.Min();
             gsdf[Display.DisplayIndex].UniformityMeasured = GammaMathClass.ScaledRound(200.0 * (Lmax - Lmin) / (Lmax + Lmin), 3);
-            DisplayHistConfig chc = new DisplayHistConfig(Globals.ConfigNames.Calibration);
-            chc.UpdateUniformityHist(DateTime.Now.ToString(), (Display.DisplayIndex + 1).ToString(), Display.DisplayID, gsdf[Display.DisplayIndex].UniformityMeasured.ToString());
+            new DisplayHistConfig(Globals.ConfigNames.Calibration).UpdateUniformityHist(DateTime.Now.ToString(), (Display.DisplayIndex + 1).ToString(), Display.DisplayID, gsdf[Display.DisplayIndex].UniformityMeasured.ToString());
             UpdateCalDataGrid();
 
             UniformityMeasurment = 0;

@@ -471,12 +471,11 @@ namespace MonitorCalibration
             // Find returns null when no entry matches the selected type, and reading .calEntry on
             // null then throws.
             i1d3sensor.CurrentPhotometerCal = i1d3sensor.PhotomCalList.Find(item => item.EDRtype == text).calEntry;
-            BrasaToCommon.i1d3Photometer.i1d3Status_t i1Status = i1d3sensor.i1d3PSetCalibration(i1d3sensor.i1d3Handle, i1d3sensor.CurrentPhotometerCal);
+            i1d3sensor.i1d3PSetCalibration(i1d3sensor.i1d3Handle, i1d3sensor.CurrentPhotometerCal);
 
             ConfigSettings.DisplaySettingUpdate(SelectedDeviceID, "PhotometerCalType", text, checkBoxSetSameCalFacgtorsForAll.Checked);
 
-            string s = i1d3sensor.GetPhotometerCurrentCal(i1d3sensor.i1d3Handle);
-            toolStripStatusLabelLostGreySteps.Text = "Photometer Cal type: " + s;
+            toolStripStatusLabelLostGreySteps.Text = "Photometer Cal type: " + i1d3sensor.GetPhotometerCurrentCal(i1d3sensor.i1d3Handle);
         }
 
 

@@ -83,8 +83,7 @@ namespace MonitorCalibration
 
                     if (ConfigAppSettings.ComputerCommonName.Length < 3)
                     {
-                        DialogResult resp = OwnerInfo.ShowDialog();
-                        if (resp == DialogResult.OK)
+                        if (OwnerInfo.ShowDialog() == DialogResult.OK)
                         {
                             ConfigAppSettings.ComputerCommonName = OwnerInfo.CompCommonName;
                             ConfigAppSettings.ComputerLocation = OwnerInfo.ComLocation;
@@ -120,8 +119,7 @@ namespace MonitorCalibration
 
             try
             {
-                CalTaskScheduler TaskSch = new CalTaskScheduler();
-                appStatus.CreatedScheduledTask = TaskSch.TaskSchedulerLoadCalAp();
+                appStatus.CreatedScheduledTask = new CalTaskScheduler().TaskSchedulerLoadCalAp();
                 dataGridDeviceInfo.Rows.Add("Status Message", "Scheduled task creation", appStatus.CreatedScheduledTask.ToString());
             }
             catch (Exception ex)

@@ -201,7 +201,6 @@ namespace MonitorCalibration
             // Fill the combo box with the photometer calibrations, keeping the selected one
             object SelectedTechnology = comboBoxDisplayTechnology.SelectedItem;
             comboBoxDisplayTechnology.Items.Clear();
-            i1d3Photometer.i1d3Status_t pStatus;
 
             foreach (i1d3Photometer.CalEntryDesc entry in i1d3sensor.PhotomCalList)
             {
@@ -216,7 +215,7 @@ namespace MonitorCalibration
             buttonPhotomCalListRefresh.Visible = false;
 
             //Make sure the photometer is set to the current calibration
-            pStatus = i1d3sensor.i1d3PSetCalibration(i1d3sensor.i1d3Handle, i1d3sensor.CurrentPhotometerCal);
+            i1d3sensor.i1d3PSetCalibration(i1d3sensor.i1d3Handle, i1d3sensor.CurrentPhotometerCal);
         }
 
 
@@ -243,8 +242,7 @@ namespace MonitorCalibration
                     // Collect GSDF information
                     gsdf[Display.DisplayIndex].PhotometerProductInfo = i1d3sensor.PhotometerInfo;
                     gsdf[Display.DisplayIndex].i1d3SerialNumber = i1d3sensor.PhotometerSerialNumber;
-                    string CalType = i1d3sensor.GetPhotometerCurrentCal(i1d3sensor.i1d3Handle);
-                    toolStripStatusLabelLostGreySteps.Text = "Photometer Cal type: " + CalType;
+                    toolStripStatusLabelLostGreySteps.Text = "Photometer Cal type: " + i1d3sensor.GetPhotometerCurrentCal(i1d3sensor.i1d3Handle);
 
                     int PatchNo;
                     // The first patch of the active set is shown before the timer starts, so the
@@ -255,8 +253,7 @@ namespace MonitorCalibration
                         PatchNo = Patches.Set()[SelectedGreyPatchCalSet].GreyPatchs[MeasurmentNo];
                     
 
-                    CommonTestImages cti = new CommonTestImages();
-                    cti.DisplayPatch(ScreenPatchForm, PicBox, displaysInfo.Display[Display.DisplayIndex], PatchNo);
+                    new CommonTestImages().DisplayPatch(ScreenPatchForm, PicBox, displaysInfo.Display[Display.DisplayIndex], PatchNo);
                     // When calibrating the display we make sure the device gamma RAMP are preset to linear.
                     if (!CheckingPhase)
                     {
@@ -318,8 +315,7 @@ namespace MonitorCalibration
 
             string BinFilePath = Path.Combine(appDataPath, BinFileName);
             GSDF[] arr = null;
-            List<GSDF> lstSerialized = new List<GSDF>();
-            List<GSDF> lst = DeSerializeBinaryObject<List<GSDF>>(lstSerialized, BinFilePath);
+            List<GSDF> lst = DeSerializeBinaryObject<List<GSDF>>(new List<GSDF>(), BinFilePath);
 
             if (lst.Count > 0)
             {

@@ -230,11 +230,7 @@ namespace MonitorCalibration
                 }
 
 
-                List<string> strs = new List<string>();
-                strs = BrasaToCommon.DisplayCalStandardsClass.GetListofStandardsByName();
-
-
-                this.comboBoxWhichStandard.Items.AddRange(strs.ToArray());
+                this.comboBoxWhichStandard.Items.AddRange(BrasaToCommon.DisplayCalStandardsClass.GetListofStandardsByName().ToArray());
 
                 this.comboBoxWhichStandard.SelectedItem = ConfigAppSettings.comboBoxWhichStandard;
 
