@@ -92,9 +92,9 @@ namespace MonitorCalibration
                 return;
             }
             i1d3sensor.i1d3PSetCalibration(i1d3sensor.i1d3Handle, i1d3sensor.CurrentPhotometerCal);
-            UniformityMeasurment = 0;
+            UniformityPoint = 0;
             UniformityMeasurments = new double[9];
-            DisplayUniformityPattern(displaysInfo.Display[Display.DisplayIndex], UniformityGreyLevel, UniformityMeasurment, UniformityMeasurments);
+            DisplayUniformityPattern(displaysInfo.Display[Display.DisplayIndex], UniformityGreyLevel, UniformityPoint, UniformityMeasurments);
             MeasureGammaTimer.Tick -= MeasureGammaTimer_Tick;
             MeasureGammaTimer.Tick -= MeasureUniformity_Tick;
             MeasureGammaTimer.Tick += MeasureUniformity_Tick;
@@ -125,15 +125,15 @@ namespace MonitorCalibration
                 return;
             }
 
-            UniformityMeasurments[UniformityMeasurment] = dYxyCalc.Y;
-            toolStripIntTime.Text = "Integration Time (ms): " + IntTime.ToString() + " Point: " + (UniformityMeasurment + 1).ToString() + " Lum: " + GammaMathClass.ScaledRound(dYxyCalc.Y, 4).ToString() + " cd/m2";
+            UniformityMeasurments[UniformityPoint] = dYxyCalc.Y;
+            toolStripIntTime.Text = "Integration Time (ms): " + IntTime.ToString() + " Point: " + (UniformityPoint + 1).ToString() + " Lum: " + GammaMathClass.ScaledRound(dYxyCalc.Y, 4).ToString() + " cd/m2";
             // The tone tells the user to move the photometer on.
             if (checkBoxUniformBeep.Checked) new SoundToneGenerator().GenerateTone(1000, 200);
-            UniformityMeasurment++;
+            UniformityPoint++;
 
-            if (UniformityMeasurment < UniformityMeasurments.Length)
+            if (UniformityPoint < UniformityMeasurments.Length)
             {
-                DisplayUniformityPattern(displaysInfo.Display[Display.DisplayIndex], UniformityGreyLevel, UniformityMeasurment, UniformityMeasurments);
+                DisplayUniformityPattern(displaysInfo.Display[Display.DisplayIndex], UniformityGreyLevel, UniformityPoint, UniformityMeasurments);
                 MeasureGammaTimer.Start();
                 return;
             }
@@ -144,7 +144,7 @@ namespace MonitorCalibration
             new DisplayHistConfig(Globals.ConfigNames.Calibration).UpdateUniformityHist(DateTime.Now.ToString(), (Display.DisplayIndex + 1).ToString(), Display.DisplayID, gsdf[Display.DisplayIndex].UniformityMeasured.ToString());
             UpdateCalDataGrid();
 
-            UniformityMeasurment = 0;
+            UniformityPoint = 0;
             MeasureGammaTimer.Tick -= MeasureUniformity_Tick;
             ScreenPatchForm.Hide();
             EnableControlsAfterRecord(true);

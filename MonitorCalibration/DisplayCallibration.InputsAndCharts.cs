@@ -22,12 +22,12 @@ namespace MonitorCalibration
     {
 
         /// <summary>
-        /// Draws a 3x3 grid across the chosen monitor for a uniformity pass. point1to9 is the
+        /// Draws a 3x3 grid across the chosen monitor for a uniformity pass. pointIndex is the
         /// zero-based index (0..8) of the patch being measured now. Patches before it show their
         /// reading from measurement, and patches after it show their one-based number, so
-        /// measurement needs at least point1to9 entries.
+        /// measurement needs at least pointIndex entries.
         /// </summary>
-        private void DisplayUniformityPattern(DisplayInfoStruct Monitor, int GreyValue, int point1to9, double[] measurement)
+        private void DisplayUniformityPattern(DisplayInfoStruct Monitor, int GreyValue, int pointIndex, double[] measurement)
         {
 
             // Integer division drops up to two pixels on the right and bottom edges. For example,
@@ -40,7 +40,7 @@ namespace MonitorCalibration
             ScreenPatchForm.Name = "ScreenPatchForm";
             ScreenPatchForm.FormBorderStyle = FormBorderStyle.None;
             ScreenPatchForm.Bounds = Monitor.ScreenBounds;
-            Font MonaspaceRadonBFont = new Font("Arial", 24, FontStyle.Bold);
+            Font ArialLargeFont = new Font("Arial", 24, FontStyle.Bold);
             Font ArialFont = new Font("Arial", 12, FontStyle.Bold);
             SizeF StringSize = new SizeF(0, 0);
             string StrMeasure = "";
@@ -83,11 +83,11 @@ namespace MonitorCalibration
 
                         // Calc position and size of smaler circle within the backing rectangle
 
-                        int x = (Math.Min(BackRectangle.Width, BackRectangle.Height) / 2);
-                        circle.X = BackRectangle.X + (w / 2 - x);
-                        circle.Y = BackRectangle.Y + (h / 2 - x);
-                        circle.Width = x * 2;
-                        circle.Height = x * 2;
+                        int radius = (Math.Min(BackRectangle.Width, BackRectangle.Height) / 2);
+                        circle.X = BackRectangle.X + (w / 2 - radius);
+                        circle.Y = BackRectangle.Y + (h / 2 - radius);
+                        circle.Width = radius * 2;
+                        circle.Height = radius * 2;
 
                         // Calc color of border around grey backing rectangle.  this will be a few grey levels higher or lower 
                         // so tht it's visible
@@ -98,7 +98,7 @@ namespace MonitorCalibration
 
 
                         // outline the backing rectangle if measuring this patch
-                        if (yLoc * 3 + xl == point1to9) //point1to9 is the location patch being measured
+                        if (yLoc * 3 + xl == pointIndex) //pointIndex is the location patch being measured
                         {
                             RectanglePen.Dispose();
                             RectanglePen = new Pen(Color.FromArgb(TestGreyValue / 2, TestGreyValue / 2, TestGreyValue / 2));
@@ -109,7 +109,7 @@ namespace MonitorCalibration
                             // On the first patch the instruction text is drawn at the top of the
                             // cell. The circle is then shrunk by the text height on every side so
                             // the text does not overlap it.
-                            if (point1to9 == 0)
+                            if (pointIndex == 0)
                             {
                                 g.DrawString(StringToMeas, ArialFont, yellowbrush, w / 2 - StringSize.Width / 2, 0);
                                 circle.X = circle.X + (int)StringSize.Height;
@@ -144,7 +144,7 @@ namespace MonitorCalibration
                             g.DrawRectangle(RectanglePen, BackRectangle);
                             // Patches not yet measured show their one-based number, and patches
                             // already measured show their reading in cd/m2.
-                            if ((yLoc * 3 + xl) > point1to9)
+                            if ((yLoc * 3 + xl) > pointIndex)
                                 StrMeasure = (yLoc * 3 + xl + 1).ToString();
                             else
                                 {
@@ -152,13 +152,13 @@ namespace MonitorCalibration
                                 }
                             // StringSize is reused here, so after the first unmeasured patch it no
                             // longer holds the size of the instruction text. The instruction-text
-                            // branch runs only when point1to9 is 0, and it draws before any other
+                            // branch runs only when pointIndex is 0, and it draws before any other
                             // patch reaches this line.
-                            StringSize = g.MeasureString(StrMeasure, MonaspaceRadonBFont);
+                            StringSize = g.MeasureString(StrMeasure, ArialLargeFont);
                             int StringXLoc = BackRectangle.X + BackRectangle.Width / 2 - (int)(StringSize.Width) / 2;
                             int StringYLoc = BackRectangle.Y + BackRectangle.Height / 2 - (int)(StringSize.Height) / 2;
 
-                            g.DrawString(StrMeasure, MonaspaceRadonBFont, yellowbrush, StringXLoc, StringYLoc);
+                            g.DrawString(StrMeasure, ArialLargeFont, yellowbrush, StringXLoc, StringYLoc);
                         }
                         RectanglePen.Dispose();
                     }
@@ -167,7 +167,7 @@ namespace MonitorCalibration
                 brushforepatch.Dispose();
                 yellowbrush.Dispose();
             }
-            MonaspaceRadonBFont.Dispose();
+            ArialLargeFont.Dispose();
             ArialFont.Dispose();
             // The grid is drawn into a bitmap and shown through PicBox, so the form is repainted
             // from the bitmap and the drawing is not redone.

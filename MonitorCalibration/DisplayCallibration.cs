@@ -52,7 +52,7 @@ namespace MonitorCalibration
         public LicenceData SubscriptionData;
         public DialogResult diaResult = new DialogResult();
         private static IntPtr ptrToInt32;
-        private int UniformityMeasurment;
+        private int UniformityPoint;
         private IContainer components = null;
 
         private GroupBox DisplayCalibrationgroupBox;
