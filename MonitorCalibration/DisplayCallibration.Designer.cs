@@ -101,7 +101,7 @@ namespace MonitorCalibration
             this.buttonApllySelectedStandard = new Button();
             this.labeLmaxPassCriteria = new Label();
             this.textBoxLmaxPassCriteria = new TextBox();
-            this.labelLminPassCriteria = new Label();
+            this.labelLumRatioPassCriteria = new Label();
             this.textBoxLumRatioPassCriteria = new TextBox();
             this.labelGSDFFitPassCriteria = new Label();
             this.textBoxGSDFFitPassCriteria = new TextBox();
@@ -571,7 +571,7 @@ namespace MonitorCalibration
             this.groupBoxPassCriteria.Controls.Add(this.buttonApllySelectedStandard);
             this.groupBoxPassCriteria.Controls.Add(this.labeLmaxPassCriteria);
             this.groupBoxPassCriteria.Controls.Add(this.textBoxLmaxPassCriteria);
-            this.groupBoxPassCriteria.Controls.Add(this.labelLminPassCriteria);
+            this.groupBoxPassCriteria.Controls.Add(this.labelLumRatioPassCriteria);
             this.groupBoxPassCriteria.Controls.Add(this.textBoxLumRatioPassCriteria);
             this.groupBoxPassCriteria.Controls.Add(this.labelGSDFFitPassCriteria);
             this.groupBoxPassCriteria.Controls.Add(this.textBoxGSDFFitPassCriteria);
@@ -611,11 +611,11 @@ namespace MonitorCalibration
             this.textBoxLmaxPassCriteria.Size = new Size(80, 20);
             this.textBoxLmaxPassCriteria.KeyPress += new KeyPressEventHandler(this.NumericOnly_KeyPress);
             this.textBoxLmaxPassCriteria.Validated += new System.EventHandler(this.PassCriteria_Validated);
-            // labelLminPassCriteria
-            this.labelLminPassCriteria.AutoSize = true;
-            this.labelLminPassCriteria.Location = new Point(12, 88);
-            this.labelLminPassCriteria.Name = "labelLminPassCriteria";
-            this.labelLminPassCriteria.Text = "Luminance ratio Lmax/Lmin at least";
+            // labelLumRatioPassCriteria
+            this.labelLumRatioPassCriteria.AutoSize = true;
+            this.labelLumRatioPassCriteria.Location = new Point(12, 88);
+            this.labelLumRatioPassCriteria.Name = "labelLumRatioPassCriteria";
+            this.labelLumRatioPassCriteria.Text = "Luminance ratio Lmax/Lmin at least";
             // textBoxLumRatioPassCriteria
             this.textBoxLumRatioPassCriteria.Location = new Point(260, 85);
             this.textBoxLumRatioPassCriteria.Name = "textBoxLumRatioPassCriteria";

@@ -72,7 +72,7 @@ namespace MonitorCalibration
         private GroupBox groupBoxPassCriteria;
         private Label labelGSDFFitPassCriteria;
         private Label labeLmaxPassCriteria;
-        private Label labelLminPassCriteria;
+        private Label labelLumRatioPassCriteria;
         private TextBox textBoxGSDFFitPassCriteria;
         private TextBox textBoxLmaxPassCriteria;
         private TextBox textBoxLumRatioPassCriteria;
