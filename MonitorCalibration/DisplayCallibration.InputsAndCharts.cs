@@ -189,8 +189,8 @@ namespace MonitorCalibration
         private void PauseStopPatchFormNo(object sender, EventArgs e)
         {
             MeasureGammaTimer.Stop();
-            DialogResult G = MessageBox.Show("Continue with measurments", "Paused", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-            if (G == DialogResult.Yes)
+            DialogResult result = MessageBox.Show("Continue with measurments", "Paused", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            if (result == DialogResult.Yes)
             {
                 MeasureGammaTimer.Start();
             }
@@ -328,7 +328,7 @@ namespace MonitorCalibration
         private void UpdateReferenceStandardDisplay(List<ValuePairs> LumStnd)
         {
             dataGridViewStandardsValues.Rows.Clear();
-            int headerHeight = dataGridViewStandardsValues.ColumnHeadersHeight;
+            int gridHeight = dataGridViewStandardsValues.ColumnHeadersHeight;
             foreach (var item in LumStnd)
             {
                 dataGridViewStandardsValues.Rows.Add(item.LabelName, item.LabelVal);
@@ -336,9 +336,9 @@ namespace MonitorCalibration
 
             foreach (DataGridViewRow row in dataGridViewStandardsValues.Rows)
             {
-                headerHeight += row.Height;
+                gridHeight += row.Height;
             }
-            dataGridViewStandardsValues.Height = headerHeight;
+            dataGridViewStandardsValues.Height = gridHeight;
         }
 
         private void dataGridViewMeasureVals_CellContentClick(object sender, DataGridViewCellEventArgs e)
@@ -722,13 +722,13 @@ namespace MonitorCalibration
 
             // The grid height is fitted to its header plus all rows so no scroll bar appears. The
             // same is done for the standards grid above.
-            int headerHeight = dataGridMeasuredTargetVals.ColumnHeadersHeight;
+            int gridHeight = dataGridMeasuredTargetVals.ColumnHeadersHeight;
             foreach (DataGridViewRow row in dataGridMeasuredTargetVals.Rows)
             {
-                headerHeight += row.Height;
+                gridHeight += row.Height;
             }
 
-            dataGridMeasuredTargetVals.Height = headerHeight;
+            dataGridMeasuredTargetVals.Height = gridHeight;
             if (gsdf[Display.DisplayIndex].OptimisedFor8Bit)
                 toolStripStatusLabelBitDepth.Text = "Optimised for 8 bit graphics";
             else

@@ -244,16 +244,16 @@ namespace MonitorCalibration
                     gsdf[Display.DisplayIndex].i1d3SerialNumber = i1d3sensor.PhotometerSerialNumber;
                     toolStripStatusLabelLostGreySteps.Text = "Photometer Cal type: " + i1d3sensor.GetPhotometerCurrentCal(i1d3sensor.i1d3Handle);
 
-                    int PatchNo;
+                    int GreyValue;
                     // The first patch of the active set is shown before the timer starts, so the
                     // first tick measures it.
                     if (CheckingPhase)
-                        PatchNo = Patches.Set()[SelectedGreyPatchCheckSet].GreyPatchs[MeasurmentNo];
+                        GreyValue = Patches.Set()[SelectedGreyPatchCheckSet].GreyPatchs[MeasurmentNo];
                     else
-                        PatchNo = Patches.Set()[SelectedGreyPatchCalSet].GreyPatchs[MeasurmentNo];
+                        GreyValue = Patches.Set()[SelectedGreyPatchCalSet].GreyPatchs[MeasurmentNo];
                     
 
-                    new CommonTestImages().DisplayPatch(ScreenPatchForm, PicBox, displaysInfo.Display[Display.DisplayIndex], PatchNo);
+                    new CommonTestImages().DisplayPatch(ScreenPatchForm, PicBox, displaysInfo.Display[Display.DisplayIndex], GreyValue);
                     // When calibrating the display we make sure the device gamma RAMP are preset to linear.
                     if (!CheckingPhase)
                     {
@@ -420,13 +420,13 @@ namespace MonitorCalibration
                 }
 
                 // Move the scroll bar down so that all values of dataGridview1 are visible.
-                int VisibleRows1 = dataGridViewMeasureVals.FirstDisplayedScrollingRowIndex;
+                int firstVisibleRow = dataGridViewMeasureVals.FirstDisplayedScrollingRowIndex;
                 // Scrolls only when the newest row is below the visible area, so the view does not
                 // jump while earlier rows still fit.
-                int VisibleRows2 = dataGridViewMeasureVals.DisplayedRowCount(true);
-                int lastVisible1 = VisibleRows1 + VisibleRows2 - 1;
+                int visibleRowCount = dataGridViewMeasureVals.DisplayedRowCount(true);
+                int lastVisibleRow = firstVisibleRow + visibleRowCount - 1;
                 int lastRow = dataGridViewMeasureVals.RowCount - 1;
-                if (lastVisible1 < lastRow)
+                if (lastVisibleRow < lastRow)
                 {
                     dataGridViewMeasureVals.FirstDisplayedScrollingRowIndex = lastRow;
                 }
@@ -610,13 +610,13 @@ namespace MonitorCalibration
 
         private void ApplyGammaCorrection(bool ConfirmApply)
         {
-            int Num0 = CheckDDLLoss(gsdf[Display.DisplayIndex].CorrectedRAMP.Red);
+            int DDLEqualCount = CheckDDLLoss(gsdf[Display.DisplayIndex].CorrectedRAMP.Red);
             // The correction is accepted only when fewer than 200 neighbouring red entries are
             // equal; green and blue are not counted.
-            bool LossOk = (Num0 < 200);
-            gsdf[Display.DisplayIndex].DDLLoss = Num0;
-            toolStripStatusLabelLostGreySteps.Text = "DDL Steps Eql: " + Num0.ToString() + " of " + gsdf[Display.DisplayIndex].CorrectedRAMP.Red.Length.ToString() + " steps";
-            if (Globals.debug) File.AppendAllText(Common.GetLogFilePath(), "DisplayCalibration::ApplyGammaCorrectionException: DDL Steps Eql: " + Num0.ToString() + " of " + gsdf[Display.DisplayIndex].CorrectedRAMP.Red.Length.ToString() + " steps" + Environment.NewLine);
+            bool LossOk = (DDLEqualCount < 200);
+            gsdf[Display.DisplayIndex].DDLLoss = DDLEqualCount;
+            toolStripStatusLabelLostGreySteps.Text = "DDL Steps Eql: " + DDLEqualCount.ToString() + " of " + gsdf[Display.DisplayIndex].CorrectedRAMP.Red.Length.ToString() + " steps";
+            if (Globals.debug) File.AppendAllText(Common.GetLogFilePath(), "DisplayCalibration::ApplyGammaCorrectionException: DDL Steps Eql: " + DDLEqualCount.ToString() + " of " + gsdf[Display.DisplayIndex].CorrectedRAMP.Red.Length.ToString() + " steps" + Environment.NewLine);
             bool RangeCheckPass = RangeCheck30Pcnt(gsdf[Display.DisplayIndex].CorrectedRAMP.Red);
             if (Globals.debug) File.AppendAllText(Common.GetLogFilePath(), "DisplayCalibration::ApplyGammaCorrectionException: Range Check: " + RangeCheckPass.ToString() + Environment.NewLine);
 
