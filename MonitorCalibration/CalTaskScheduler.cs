@@ -60,9 +60,9 @@ namespace MonitorCalibration
                         Msg = "Scheduled task not created as already exists";
 
                         TaskDefinition OldTask = service.RootFolder.GetTasks().First(t => t.Name == TaskName).Definition;        // allow for task has been configured since user installed
-                        bool updateold = TaskDefinitionCompare(OldTask, td);            // had compare method added as scheduled task didn't seem to be updating
+                        bool sameTask = TaskDefinitionCompare(OldTask, td);            // had compare method added as scheduled task didn't seem to be updating
                         
-                        if (updateold == false)
+                        if (sameTask == false)
                         {
                             if (Globals.debug )
                                 File.AppendAllText(ConfigFileUtils.Common.GetLogFilePath(),
@@ -113,9 +113,9 @@ namespace MonitorCalibration
 
                 return true;
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
-                MessageBox.Show("Exception while changing data directory write properties for directory " + settingsdir + SysEnvironment.NewLine + "Message :" + ex1.Message,
+                MessageBox.Show("Exception while changing data directory write properties for directory " + settingsdir + SysEnvironment.NewLine + "Message :" + ex.Message,
                     "Exception enabling SylaNor Data Directory write privleges for BUILTIN\\Users", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
             }
@@ -132,17 +132,17 @@ namespace MonitorCalibration
                 DirectorySecurity security = directoryInfo.GetAccessControl(AccessControlSections.Access);
                 var accessRules = security.GetAccessRules(true, true, typeof(SecurityIdentifier)).OfType<AuthorizationRule>();
 
-                var issuer = new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null);
+                var builtinUsers = new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null);
                 foreach (var rule in accessRules)
                 {
-                    if (rule.IdentityReference == issuer)
+                    if (rule.IdentityReference == builtinUsers)
                         rights = ((FileSystemAccessRule)rule).FileSystemRights.ToString();
                 }
                 return (rights);
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
-                MessageBox.Show("Exception while changing data directory write properties for directory " + settingsdir + SysEnvironment.NewLine + "Message :" + ex1.Message,
+                MessageBox.Show("Exception while changing data directory write properties for directory " + settingsdir + SysEnvironment.NewLine + "Message :" + ex.Message,
                     "Exception enabling SylaNor Data Directory write privleges for BUILTIN\\Users", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return (rights);
             }
@@ -171,13 +171,13 @@ namespace MonitorCalibration
                     switch (trig.TriggerType)
                     {
                         case TaskTriggerType.Boot:
-                            BootTrigger tr1 = (BootTrigger)NewTask.Triggers.Find(tr => tr.TriggerType == TaskTriggerType.Boot);
-                            same = same && (trig.Enabled == tr1.Enabled) && ((BootTrigger)trig).Delay == tr1.Delay;
+                            BootTrigger newBootTrigger = (BootTrigger)NewTask.Triggers.Find(tr => tr.TriggerType == TaskTriggerType.Boot);
+                            same = same && (trig.Enabled == newBootTrigger.Enabled) && ((BootTrigger)trig).Delay == newBootTrigger.Delay;
                             break;
 
                         case TaskTriggerType.Logon:
-                            LogonTrigger tr2 = (LogonTrigger)NewTask.Triggers.Find(tr => tr.TriggerType == TaskTriggerType.Logon);
-                            same = same && (trig.Enabled == tr2.Enabled) && ((LogonTrigger)trig).Delay == tr2.Delay;
+                            LogonTrigger newLogonTrigger = (LogonTrigger)NewTask.Triggers.Find(tr => tr.TriggerType == TaskTriggerType.Logon);
+                            same = same && (trig.Enabled == newLogonTrigger.Enabled) && ((LogonTrigger)trig).Delay == newLogonTrigger.Delay;
                             break;
 
                         default:
