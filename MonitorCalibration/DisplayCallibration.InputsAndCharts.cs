@@ -230,7 +230,7 @@ namespace MonitorCalibration
         {
             MyConfig ConfigSettings = new MyConfig(ConfigNames.BrasaTo);
             SelectedGreyPatchCalSet = ComboBoxLumCalPoints.SelectedIndex;
-            ConfigSettings.AddUpdateAppSettings("LuminanceCalPatchSet", ComboBoxLumCalPoints.Text);
+            ConfigSettings.AddUpdateAppSettings(ConfigConstants.LuminanceCalPatchSet.Key, ComboBoxLumCalPoints.Text);
         }
 
         private void ClearMeasuredData()

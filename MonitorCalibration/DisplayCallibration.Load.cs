@@ -37,7 +37,7 @@ namespace MonitorCalibration
                     // WriteAllText rather than AppendAllText, so each debug start truncates the
                     // log and begins a fresh file; every later write in this method appends to it.
                     File.WriteAllText(ConfigFileUtils.Common.GetLogFilePath(), "DisplayCallibration_Load() Started: " + DateTime.Now.ToString("dd/MMM/yyyy HH:mm:ss") + Environment.NewLine);
-                    File.AppendAllText(ConfigFileUtils.Common.GetLogFilePath(), "Environment PeldeFen version: 1.5.23" + Environment.NewLine);
+                    File.AppendAllText(ConfigFileUtils.Common.GetLogFilePath(), "Environment PeldeFen version: " + Globals.Version + Environment.NewLine);
                     File.AppendAllText(ConfigFileUtils.Common.GetLogFilePath(), "Environment MachineName: " + Environment.MachineName + Environment.NewLine);
                     File.AppendAllText(ConfigFileUtils.Common.GetLogFilePath(), "Environment OSVersion: " + Environment.OSVersion + Environment.NewLine);
                     File.AppendAllText(ConfigFileUtils.Common.GetLogFilePath(), "Environment Application Startup directory: " + Application.StartupPath + Environment.NewLine);
