@@ -483,7 +483,7 @@ namespace MonitorCalibration
             this.comboBoxDisplayTechnology.Location = new Point(150, 146);
             this.comboBoxDisplayTechnology.Name = "comboBoxDisplayTechnology";
             this.comboBoxDisplayTechnology.Size = new Size(308, 21);
-            this.comboBoxDisplayTechnology.Validating += new CancelEventHandler(this.comboBoxDisplayTechnology_Validated);
+            this.comboBoxDisplayTechnology.Validating += new CancelEventHandler(this.comboBoxDisplayTechnology_Validating);
             this.comboBoxDisplayTechnology.SelectedIndexChanged += new System.EventHandler(this.comboBoxDisplayTechnology_SelectedIndexChanged);
             // labelCantLoadPhomoeterCals
             this.labelCantLoadPhomoeterCals.AutoSize = true;

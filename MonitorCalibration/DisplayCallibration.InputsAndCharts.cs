@@ -460,7 +460,7 @@ namespace MonitorCalibration
                 i1d3sensor.CurrentPhotometerCal = i1d3sensor.PhotomCalList[comboBoxDisplayTechnology.SelectedIndex].calEntry;
         }
 
-        private void comboBoxDisplayTechnology_Validated(object sender, CancelEventArgs e)
+        private void comboBoxDisplayTechnology_Validating(object sender, CancelEventArgs e)
         {
             DisplaysConfig ConfigSettings = new DisplaysConfig(ConfigNames.BrasaTo);
 
