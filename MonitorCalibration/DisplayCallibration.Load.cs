@@ -47,9 +47,9 @@ namespace MonitorCalibration
                     File.AppendAllText(ConfigFileUtils.Common.GetLogFilePath(), "Environment User Name: " + Environment.UserName + Environment.NewLine);
                     File.AppendAllText(ConfigFileUtils.Common.GetLogFilePath(), "Windows Identity: " + WindowsIdentity.GetCurrent().Name + Environment.NewLine);
                     ManagementObjectSearcher searcher = new ManagementObjectSearcher("select Caption from Win32_OperatingSystem");
-                    foreach (ManagementObject share in searcher.Get())
+                    foreach (ManagementObject os in searcher.Get())
                     {
-                        File.AppendAllText(ConfigFileUtils.Common.GetLogFilePath(), "Environment Win Version: " + share.Properties["Caption"].Value + Environment.NewLine);
+                        File.AppendAllText(ConfigFileUtils.Common.GetLogFilePath(), "Environment Win Version: " + os.Properties["Caption"].Value + Environment.NewLine);
                     }
 
                 }
