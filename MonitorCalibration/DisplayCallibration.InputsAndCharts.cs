@@ -22,12 +22,12 @@ namespace MonitorCalibration
     {
 
         /// <summary>
-        /// Draws a 3x3 grid across the chosen monitor for a uniformity pass. point1to9 is the
+        /// Draws a 3x3 grid across the chosen monitor for a uniformity pass. pointIndex is the
         /// zero-based index (0..8) of the patch being measured now. Patches before it show their
         /// reading from measurement, and patches after it show their one-based number, so
-        /// measurement needs at least point1to9 entries.
+        /// measurement needs at least pointIndex entries.
         /// </summary>
-        private void DisplayUniformityPattern(DisplayInfoStruct Monitor, int GreyValue, int point1to9, double[] measurement)
+        private void DisplayUniformityPattern(DisplayInfoStruct Monitor, int GreyValue, int pointIndex, double[] measurement)
         {
 
             // Integer division drops up to two pixels on the right and bottom edges. For example,
@@ -40,7 +40,7 @@ namespace MonitorCalibration
             ScreenPatchForm.Name = "ScreenPatchForm";
             ScreenPatchForm.FormBorderStyle = FormBorderStyle.None;
             ScreenPatchForm.Bounds = Monitor.ScreenBounds;
-            Font MonaspaceRadonBFont = new Font("Arial", 24, FontStyle.Bold);
+            Font ArialLargeFont = new Font("Arial", 24, FontStyle.Bold);
             Font ArialFont = new Font("Arial", 12, FontStyle.Bold);
             SizeF StringSize = new SizeF(0, 0);
             string StrMeasure = "";
@@ -83,11 +83,11 @@ namespace MonitorCalibration
 
                         // Calc position and size of smaler circle within the backing rectangle
 
-                        int x = (Math.Min(BackRectangle.Width, BackRectangle.Height) / 2);
-                        circle.X = BackRectangle.X + (w / 2 - x);
-                        circle.Y = BackRectangle.Y + (h / 2 - x);
-                        circle.Width = x * 2;
-                        circle.Height = x * 2;
+                        int radius = (Math.Min(BackRectangle.Width, BackRectangle.Height) / 2);
+                        circle.X = BackRectangle.X + (w / 2 - radius);
+                        circle.Y = BackRectangle.Y + (h / 2 - radius);
+                        circle.Width = radius * 2;
+                        circle.Height = radius * 2;
 
                         // Calc color of border around grey backing rectangle.  this will be a few grey levels higher or lower 
                         // so tht it's visible
@@ -98,7 +98,7 @@ namespace MonitorCalibration
 
 
                         // outline the backing rectangle if measuring this patch
-                        if (yLoc * 3 + xl == point1to9) //point1to9 is the location patch being measured
+                        if (yLoc * 3 + xl == pointIndex) //pointIndex is the location patch being measured
                         {
                             RectanglePen.Dispose();
                             RectanglePen = new Pen(Color.FromArgb(TestGreyValue / 2, TestGreyValue / 2, TestGreyValue / 2));
@@ -109,7 +109,7 @@ namespace MonitorCalibration
                             // On the first patch the instruction text is drawn at the top of the
                             // cell. The circle is then shrunk by the text height on every side so
                             // the text does not overlap it.
-                            if (point1to9 == 0)
+                            if (pointIndex == 0)
                             {
                                 g.DrawString(StringToMeas, ArialFont, yellowbrush, w / 2 - StringSize.Width / 2, 0);
                                 circle.X = circle.X + (int)StringSize.Height;
@@ -144,7 +144,7 @@ namespace MonitorCalibration
                             g.DrawRectangle(RectanglePen, BackRectangle);
                             // Patches not yet measured show their one-based number, and patches
                             // already measured show their reading in cd/m2.
-                            if ((yLoc * 3 + xl) > point1to9)
+                            if ((yLoc * 3 + xl) > pointIndex)
                                 StrMeasure = (yLoc * 3 + xl + 1).ToString();
                             else
                                 {
@@ -152,13 +152,13 @@ namespace MonitorCalibration
                                 }
                             // StringSize is reused here, so after the first unmeasured patch it no
                             // longer holds the size of the instruction text. The instruction-text
-                            // branch runs only when point1to9 is 0, and it draws before any other
+                            // branch runs only when pointIndex is 0, and it draws before any other
                             // patch reaches this line.
-                            StringSize = g.MeasureString(StrMeasure, MonaspaceRadonBFont);
+                            StringSize = g.MeasureString(StrMeasure, ArialLargeFont);
                             int StringXLoc = BackRectangle.X + BackRectangle.Width / 2 - (int)(StringSize.Width) / 2;
                             int StringYLoc = BackRectangle.Y + BackRectangle.Height / 2 - (int)(StringSize.Height) / 2;
 
-                            g.DrawString(StrMeasure, MonaspaceRadonBFont, yellowbrush, (float)StringXLoc, (float)StringYLoc);
+                            g.DrawString(StrMeasure, ArialLargeFont, yellowbrush, StringXLoc, StringYLoc);
                         }
                         RectanglePen.Dispose();
                     }
@@ -167,7 +167,7 @@ namespace MonitorCalibration
                 brushforepatch.Dispose();
                 yellowbrush.Dispose();
             }
-            MonaspaceRadonBFont.Dispose();
+            ArialLargeFont.Dispose();
             ArialFont.Dispose();
             // The grid is drawn into a bitmap and shown through PicBox, so the form is repainted
             // from the bitmap and the drawing is not redone.
@@ -189,8 +189,8 @@ namespace MonitorCalibration
         private void PauseStopPatchFormNo(object sender, EventArgs e)
         {
             MeasureGammaTimer.Stop();
-            DialogResult G = MessageBox.Show("Continue with measurments", "Paused", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-            if (G == DialogResult.Yes)
+            DialogResult result = MessageBox.Show("Continue with measurments", "Paused", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            if (result == DialogResult.Yes)
             {
                 MeasureGammaTimer.Start();
             }
@@ -220,7 +220,7 @@ namespace MonitorCalibration
             ClearChart(ref chartJNDEr);
             ClearChart(ref chartColour);
             ClearMeasuredData();
-            gsdf[(int)Display.DisplayIndex].SetDeviceOriginalGammaRamp();
+            gsdf[Display.DisplayIndex].SetDeviceOriginalGammaRamp();
 
 
         }
@@ -228,21 +228,21 @@ namespace MonitorCalibration
 
         private void Luminance_Patches_comboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            MyConfig ConfigSettings = new MyConfig((ConfigNames)0);
+            MyConfig ConfigSettings = new MyConfig(ConfigNames.BrasaTo);
             SelectedGreyPatchCalSet = ComboBoxLumCalPoints.SelectedIndex;
-            ConfigSettings.AddUpdateAppSettings("LuminanceCalPatchSet", ComboBoxLumCalPoints.Text);
+            ConfigSettings.AddUpdateAppSettings(ConfigConstants.LuminanceCalPatchSet.Key, ComboBoxLumCalPoints.Text);
         }
 
         private void ClearMeasuredData()
         {
-            gsdf[(int)Display.DisplayIndex].LmaxMeas = null;
-            gsdf[(int)Display.DisplayIndex].LminMeas = null;
-            gsdf[(int)Display.DisplayIndex].LDashMaxMeas = null;
-            gsdf[(int)Display.DisplayIndex].LDashMinMeas = null;
-            gsdf[(int)Display.DisplayIndex].LumRatioMeasured = null;
-            gsdf[(int)Display.DisplayIndex].GSDFMaxErrorMeasuredCheck = null;
+            gsdf[Display.DisplayIndex].LmaxMeas = null;
+            gsdf[Display.DisplayIndex].LminMeas = null;
+            gsdf[Display.DisplayIndex].LDashMaxMeas = null;
+            gsdf[Display.DisplayIndex].LDashMinMeas = null;
+            gsdf[Display.DisplayIndex].LumRatioMeasured = null;
+            gsdf[Display.DisplayIndex].GSDFMaxErrorMeasuredCheck = null;
             UpdateCalDataGrid();
-            gsdf[(int)Display.DisplayIndex].Check.ClearArrays();
+            gsdf[Display.DisplayIndex].Check.ClearArrays();
             dataGridViewMeasureVals.Rows.Clear();
         }
 
@@ -269,7 +269,7 @@ namespace MonitorCalibration
 
         private void ComboBoxDisplaySelector_SelectedIndexChanged(object sender, EventArgs e)
         {
-            MyConfig ConfigSettings = new MyConfig((ConfigNames)0);
+            MyConfig ConfigSettings = new MyConfig(ConfigNames.BrasaTo);
             ClearChart(ref ChartLuminance);
             ClearChart(ref chartContrastResponse);
             ClearChart(ref chartJNDEr);
@@ -277,13 +277,13 @@ namespace MonitorCalibration
             displaysInfo.CloseScreenNumberForms();
             Display = displaysInfo.Display[ComboBoxDisplaySelector.SelectedIndex];
             displaysInfo.IdentifyScreens((int)Display.DisplayIndex, "");
-            ConfigSettings.AddUpdateAppSettings(ConfigConstants.comboBoxWhichMonitor.Key, displaysInfo.Display[(int)Display.DisplayIndex].DisplayID);
-            UpdateTargetCalFactors(displaysInfo.Display[(int)Display.DisplayIndex].DisplayID);
+            ConfigSettings.AddUpdateAppSettings(ConfigConstants.comboBoxWhichMonitor.Key, displaysInfo.Display[Display.DisplayIndex].DisplayID);
+            UpdateTargetCalFactors(displaysInfo.Display[Display.DisplayIndex].DisplayID);
         }
 
         private void UpdateTargetCalFactors(string DeviceID)
         {
-            DisplaysConfig displaySettings = new DisplaysConfig((ConfigNames)0);
+            DisplaysConfig displaySettings = new DisplaysConfig(ConfigNames.BrasaTo);
             textBoxLamb.Text = displaySettings.LoadDisplaySetting(DeviceID, DisplayVar.Lamb);
             textBoxLmin.Text = displaySettings.LoadDisplaySetting(DeviceID, DisplayVar.Lmin);
             textBoxLmax.Text = displaySettings.LoadDisplaySetting(DeviceID, DisplayVar.Lmax);
@@ -291,19 +291,19 @@ namespace MonitorCalibration
             // When the stored text does not parse, Lamb falls back to the default held in
             // DisplayVar.Lamb. Lmax falls back to null, meaning no target is set.
             if (double.TryParse(textBoxLamb.Text, out Val))
-                gsdf[(int)Display.DisplayIndex].LambSet = Val;
+                gsdf[Display.DisplayIndex].LambSet = Val;
             else
-                gsdf[(int)Display.DisplayIndex].LambSet = double.Parse(DisplayVar.Lamb.Value);
+                gsdf[Display.DisplayIndex].LambSet = double.Parse(DisplayVar.Lamb.Value);
 
             if (double.TryParse(textBoxLmin.Text, out Val))
-                gsdf[(int)Display.DisplayIndex].LminSet = Val;
+                gsdf[Display.DisplayIndex].LminSet = Val;
             else
-                gsdf[(int)Display.DisplayIndex].LminSet = double.Parse(DisplayVar.Lmin.Value);
+                gsdf[Display.DisplayIndex].LminSet = double.Parse(DisplayVar.Lmin.Value);
 
             if (double.TryParse(textBoxLmax.Text, out Val))
-                gsdf[(int)Display.DisplayIndex].LmaxSet = Val;
+                gsdf[Display.DisplayIndex].LmaxSet = Val;
             else
-                gsdf[(int)Display.DisplayIndex].LmaxSet = null;
+                gsdf[Display.DisplayIndex].LmaxSet = null;
 
             UpdateCalDataGrid();
 
@@ -311,7 +311,7 @@ namespace MonitorCalibration
 
         private void button1_Click(object sender, EventArgs e)
         {
-            if (!gsdf[(int)Display.DisplayIndex].SetDeviceLinearGammaRamp())
+            if (!gsdf[Display.DisplayIndex].SetDeviceLinearGammaRamp())
             {
                 MessageBox.Show("Failed to Apply Gamma Correction", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
@@ -319,7 +319,7 @@ namespace MonitorCalibration
 
         private void comboBoxWhichStandard_SelectedIndexChanged(object sender, EventArgs e)
         {
-            MyConfig ConfigSettings = new MyConfig((ConfigNames)0);
+            MyConfig ConfigSettings = new MyConfig(ConfigNames.BrasaTo);
             ConfigSettings.AddUpdateAppSettings(ConfigConstants.comboBoxWhichStandard.Key, comboBoxWhichStandard.SelectedItem.ToString());
             common.luminanceStandard = Array.Find(LumStandards, p => p.Title == (string)comboBoxWhichStandard.SelectedItem);
             UpdateReferenceStandardDisplay(ReturnListofStandardDisplay(common.luminanceStandard));
@@ -328,7 +328,7 @@ namespace MonitorCalibration
         private void UpdateReferenceStandardDisplay(List<ValuePairs> LumStnd)
         {
             dataGridViewStandardsValues.Rows.Clear();
-            int headerHeight = dataGridViewStandardsValues.ColumnHeadersHeight;
+            int gridHeight = dataGridViewStandardsValues.ColumnHeadersHeight;
             foreach (var item in LumStnd)
             {
                 dataGridViewStandardsValues.Rows.Add(item.LabelName, item.LabelVal);
@@ -336,9 +336,9 @@ namespace MonitorCalibration
 
             foreach (DataGridViewRow row in dataGridViewStandardsValues.Rows)
             {
-                headerHeight += row.Height;
+                gridHeight += row.Height;
             }
-            dataGridViewStandardsValues.Height = headerHeight;
+            dataGridViewStandardsValues.Height = gridHeight;
         }
 
         private void dataGridViewMeasureVals_CellContentClick(object sender, DataGridViewCellEventArgs e)
@@ -381,7 +381,7 @@ namespace MonitorCalibration
 
         private void checkBoxAutoMeasureAndCheck_CheckedChanged(object sender, EventArgs e)
         {
-            MyConfig ConfigSettings = new MyConfig((ConfigNames)0);
+            MyConfig ConfigSettings = new MyConfig(ConfigNames.BrasaTo);
             ConfigSettings.AddUpdateAppSettings(ConfigConstants.checkBoxAutoMeasureAndCheck.Key, checkBoxAutoMeasureAndCheck.Checked.ToString());
         }
 
@@ -390,7 +390,7 @@ namespace MonitorCalibration
             // Out-of-range Lmax returns null, and assigning null to Text leaves the box empty. The
             // empty value is then stored and LmaxSet becomes null.
             textBoxLmax.Text = testIfNumberAndInRange(textBoxLmax.Text, 100.0, 10000.0, null);
-            DisplaysConfig ConfigSettings = new DisplaysConfig((ConfigNames)0);
+            DisplaysConfig ConfigSettings = new DisplaysConfig(ConfigNames.BrasaTo);
             ConfigSettings.DisplaySettingUpdate(Display.DisplayID,
                                                 "Lmax",
                                                 textBoxLmax.Text,
@@ -398,9 +398,9 @@ namespace MonitorCalibration
 
             double Val;
             if (double.TryParse(textBoxLmax.Text, out Val))
-                gsdf[(int)Display.DisplayIndex].LmaxSet = Val;
+                gsdf[Display.DisplayIndex].LmaxSet = Val;
             else
-                gsdf[(int)Display.DisplayIndex].LmaxSet = null;
+                gsdf[Display.DisplayIndex].LmaxSet = null;
 
             UpdateCalDataGrid();
         }
@@ -411,7 +411,7 @@ namespace MonitorCalibration
         }
         private void textBoxLamb_Validating()
         {
-            DisplaysConfig ConfigSettings = new DisplaysConfig((ConfigNames)0);
+            DisplaysConfig ConfigSettings = new DisplaysConfig(ConfigNames.BrasaTo);
             textBoxLamb.Text = testIfNumberAndInRange(textBoxLamb.Text, 0.0, 20, "0");
 
             // Lamb and Lmin are stored against the display picked in
@@ -424,16 +424,16 @@ namespace MonitorCalibration
                                                 checkBoxSetSameCalFacgtorsForAll.Checked);
             double Val;
             if (double.TryParse(textBoxLamb.Text, out Val))
-                gsdf[(int)Display.DisplayIndex].LambSet = Val;
+                gsdf[Display.DisplayIndex].LambSet = Val;
             else
-                gsdf[(int)Display.DisplayIndex].LambSet = double.Parse(DisplayVar.Lamb.Value);
+                gsdf[Display.DisplayIndex].LambSet = double.Parse(DisplayVar.Lamb.Value);
 
             UpdateCalDataGrid();
         }
 
         private void textBoxLmin_Validated(object sender, EventArgs e)
         {
-            DisplaysConfig ConfigSettings = new DisplaysConfig((ConfigNames)0);
+            DisplaysConfig ConfigSettings = new DisplaysConfig(ConfigNames.BrasaTo);
             textBoxLmin.Text = testIfNumberAndInRange(textBoxLmin.Text, 0.0, 20, "0");
             string SelectedDeviceID = Array.Find(displaysInfo.Display, d => d.DisplayIndex == (uint)comboBoxSelectDisplayCalFactors.SelectedIndex).DisplayID;
             ConfigSettings.DisplaySettingUpdate(SelectedDeviceID,
@@ -443,9 +443,9 @@ namespace MonitorCalibration
 
             double Val;
             if (double.TryParse(textBoxLmin.Text, out Val))
-                gsdf[(int)Display.DisplayIndex].LminSet = Val;
+                gsdf[Display.DisplayIndex].LminSet = Val;
             else
-                gsdf[(int)Display.DisplayIndex].LminSet = null;
+                gsdf[Display.DisplayIndex].LminSet = null;
 
             UpdateCalDataGrid();
         }
@@ -460,9 +460,9 @@ namespace MonitorCalibration
                 i1d3sensor.CurrentPhotometerCal = i1d3sensor.PhotomCalList[comboBoxDisplayTechnology.SelectedIndex].calEntry;
         }
 
-        private void comboBoxDisplayTechnology_Validated(object sender, CancelEventArgs e)
+        private void comboBoxDisplayTechnology_Validating(object sender, CancelEventArgs e)
         {
-            DisplaysConfig ConfigSettings = new DisplaysConfig((ConfigNames)0);
+            DisplaysConfig ConfigSettings = new DisplaysConfig(ConfigNames.BrasaTo);
 
             ComboBox cb = (ComboBox)sender;
             string text = (string)cb.SelectedItem;
@@ -470,13 +470,12 @@ namespace MonitorCalibration
 
             // Find returns null when no entry matches the selected type, and reading .calEntry on
             // null then throws.
-            i1d3sensor.CurrentPhotometerCal = i1d3sensor.PhotomCalList.Find((BrasaToCommon.i1d3Photometer.CalEntryDesc item) => item.EDRtype == text).calEntry;
-            BrasaToCommon.i1d3Photometer.i1d3Status_t i1Status = i1d3sensor.i1d3PSetCalibration(i1d3sensor.i1d3Handle, i1d3sensor.CurrentPhotometerCal);
+            i1d3sensor.CurrentPhotometerCal = i1d3sensor.PhotomCalList.Find(item => item.EDRtype == text).calEntry;
+            i1d3sensor.i1d3PSetCalibration(i1d3sensor.i1d3Handle, i1d3sensor.CurrentPhotometerCal);
 
             ConfigSettings.DisplaySettingUpdate(SelectedDeviceID, "PhotometerCalType", text, checkBoxSetSameCalFacgtorsForAll.Checked);
 
-            string s = i1d3sensor.GetPhotometerCurrentCal(i1d3sensor.i1d3Handle);
-            toolStripStatusLabelLostGreySteps.Text = "Photometer Cal type: " + s;
+            toolStripStatusLabelLostGreySteps.Text = "Photometer Cal type: " + i1d3sensor.GetPhotometerCurrentCal(i1d3sensor.i1d3Handle);
         }
 
 
@@ -644,10 +643,10 @@ namespace MonitorCalibration
 
         private void checkBoxSetSameCalFacgtorsForAll_CheckedChanged(object sender, EventArgs e)
         {
-            MyConfig ConfigSettings = new MyConfig((ConfigNames)0);
+            MyConfig ConfigSettings = new MyConfig(ConfigNames.BrasaTo);
             ConfigSettings.AddUpdateAppSettings(ConfigConstants.checkBoxSetSameCalFacgtorsForAll.Key, checkBoxSetSameCalFacgtorsForAll.Checked.ToString());
 
-            DisplaysConfig displaySettings = new DisplaysConfig((ConfigNames)0);
+            DisplaysConfig displaySettings = new DisplaysConfig(ConfigNames.BrasaTo);
 
             if (checkBoxSetSameCalFacgtorsForAll.Checked)
             {
@@ -676,19 +675,19 @@ namespace MonitorCalibration
                                                     checkBoxSetSameCalFacgtorsForAll.Checked);
                 double Val;
                 if (double.TryParse(textBoxLamb.Text, out Val))
-                    gsdf[(int)Display.DisplayIndex].LambSet = Val;
+                    gsdf[Display.DisplayIndex].LambSet = Val;
                 else
-                    gsdf[(int)Display.DisplayIndex].LambSet = double.Parse(DisplayVar.Lamb.Value);
+                    gsdf[Display.DisplayIndex].LambSet = double.Parse(DisplayVar.Lamb.Value);
 
                 if (double.TryParse(textBoxLmin.Text, out Val))
-                    gsdf[(int)Display.DisplayIndex].LminSet = Val;
+                    gsdf[Display.DisplayIndex].LminSet = Val;
                 else
-                    gsdf[(int)Display.DisplayIndex].LminSet = null;
+                    gsdf[Display.DisplayIndex].LminSet = null;
 
                 if (double.TryParse(textBoxLmax.Text, out Val))
-                    gsdf[(int)Display.DisplayIndex].LmaxSet = Val;
+                    gsdf[Display.DisplayIndex].LmaxSet = Val;
                 else
-                    gsdf[(int)Display.DisplayIndex].LmaxSet = null;
+                    gsdf[Display.DisplayIndex].LmaxSet = null;
 
                 UpdateCalDataGrid();
 
@@ -706,7 +705,7 @@ namespace MonitorCalibration
 
         public void UpdateCalDataGrid()
         {
-            PassFailData[] PassFail = gsdf[(int)Display.DisplayIndex].GetPassFailData();
+            PassFailData[] PassFail = gsdf[Display.DisplayIndex].GetPassFailData();
 
             dataGridMeasuredTargetVals.Rows.Clear();
 
@@ -723,14 +722,14 @@ namespace MonitorCalibration
 
             // The grid height is fitted to its header plus all rows so no scroll bar appears. The
             // same is done for the standards grid above.
-            int headerHeight = dataGridMeasuredTargetVals.ColumnHeadersHeight;
+            int gridHeight = dataGridMeasuredTargetVals.ColumnHeadersHeight;
             foreach (DataGridViewRow row in dataGridMeasuredTargetVals.Rows)
             {
-                headerHeight += row.Height;
+                gridHeight += row.Height;
             }
 
-            dataGridMeasuredTargetVals.Height = headerHeight;
-            if (gsdf[(int)Display.DisplayIndex].OptimisedFor8Bit)
+            dataGridMeasuredTargetVals.Height = gridHeight;
+            if (gsdf[Display.DisplayIndex].OptimisedFor8Bit)
                 toolStripStatusLabelBitDepth.Text = "Optimised for 8 bit graphics";
             else
                 toolStripStatusLabelBitDepth.Text = "Optimised for 10 bit graphics";

@@ -37,7 +37,7 @@ namespace MonitorCalibration
                     // WriteAllText rather than AppendAllText, so each debug start truncates the
                     // log and begins a fresh file; every later write in this method appends to it.
                     File.WriteAllText(ConfigFileUtils.Common.GetLogFilePath(), "DisplayCallibration_Load() Started: " + DateTime.Now.ToString("dd/MMM/yyyy HH:mm:ss") + Environment.NewLine);
-                    File.AppendAllText(ConfigFileUtils.Common.GetLogFilePath(), "Environment PeldeFen version: 1.5.23" + Environment.NewLine);
+                    File.AppendAllText(ConfigFileUtils.Common.GetLogFilePath(), "Environment PeldeFen version: " + Globals.Version + Environment.NewLine);
                     File.AppendAllText(ConfigFileUtils.Common.GetLogFilePath(), "Environment MachineName: " + Environment.MachineName + Environment.NewLine);
                     File.AppendAllText(ConfigFileUtils.Common.GetLogFilePath(), "Environment OSVersion: " + Environment.OSVersion + Environment.NewLine);
                     File.AppendAllText(ConfigFileUtils.Common.GetLogFilePath(), "Environment Application Startup directory: " + Application.StartupPath + Environment.NewLine);
@@ -47,9 +47,9 @@ namespace MonitorCalibration
                     File.AppendAllText(ConfigFileUtils.Common.GetLogFilePath(), "Environment User Name: " + Environment.UserName + Environment.NewLine);
                     File.AppendAllText(ConfigFileUtils.Common.GetLogFilePath(), "Windows Identity: " + WindowsIdentity.GetCurrent().Name + Environment.NewLine);
                     ManagementObjectSearcher searcher = new ManagementObjectSearcher("select Caption from Win32_OperatingSystem");
-                    foreach (ManagementObject share in searcher.Get())
+                    foreach (ManagementObject os in searcher.Get())
                     {
-                        File.AppendAllText(ConfigFileUtils.Common.GetLogFilePath(), "Environment Win Version: " + share.Properties["Caption"].Value + Environment.NewLine);
+                        File.AppendAllText(ConfigFileUtils.Common.GetLogFilePath(), "Environment Win Version: " + os.Properties["Caption"].Value + Environment.NewLine);
                     }
 
                 }
@@ -83,8 +83,7 @@ namespace MonitorCalibration
 
                     if (ConfigAppSettings.ComputerCommonName.Length < 3)
                     {
-                        DialogResult resp = OwnerInfo.ShowDialog();
-                        if (resp == DialogResult.OK)
+                        if (OwnerInfo.ShowDialog() == DialogResult.OK)
                         {
                             ConfigAppSettings.ComputerCommonName = OwnerInfo.CompCommonName;
                             ConfigAppSettings.ComputerLocation = OwnerInfo.ComLocation;
@@ -120,8 +119,7 @@ namespace MonitorCalibration
 
             try
             {
-                CalTaskScheduler TaskSch = new CalTaskScheduler();
-                appStatus.CreatedScheduledTask = TaskSch.TaskSchedulerLoadCalAp();
+                appStatus.CreatedScheduledTask = new CalTaskScheduler().TaskSchedulerLoadCalAp();
                 dataGridDeviceInfo.Rows.Add("Status Message", "Scheduled task creation", appStatus.CreatedScheduledTask.ToString());
             }
             catch (Exception ex)

@@ -201,7 +201,6 @@ namespace MonitorCalibration
             // Fill the combo box with the photometer calibrations, keeping the selected one
             object SelectedTechnology = comboBoxDisplayTechnology.SelectedItem;
             comboBoxDisplayTechnology.Items.Clear();
-            i1d3Photometer.i1d3Status_t pStatus;
 
             foreach (i1d3Photometer.CalEntryDesc entry in i1d3sensor.PhotomCalList)
             {
@@ -216,7 +215,7 @@ namespace MonitorCalibration
             buttonPhotomCalListRefresh.Visible = false;
 
             //Make sure the photometer is set to the current calibration
-            pStatus = i1d3sensor.i1d3PSetCalibration(i1d3sensor.i1d3Handle, i1d3sensor.CurrentPhotometerCal);
+            i1d3sensor.i1d3PSetCalibration(i1d3sensor.i1d3Handle, i1d3sensor.CurrentPhotometerCal);
         }
 
 
@@ -243,20 +242,18 @@ namespace MonitorCalibration
                     // Collect GSDF information
                     gsdf[Display.DisplayIndex].PhotometerProductInfo = i1d3sensor.PhotometerInfo;
                     gsdf[Display.DisplayIndex].i1d3SerialNumber = i1d3sensor.PhotometerSerialNumber;
-                    string CalType = i1d3sensor.GetPhotometerCurrentCal(i1d3sensor.i1d3Handle);
-                    toolStripStatusLabelLostGreySteps.Text = "Photometer Cal type: " + CalType;
+                    toolStripStatusLabelLostGreySteps.Text = "Photometer Cal type: " + i1d3sensor.GetPhotometerCurrentCal(i1d3sensor.i1d3Handle);
 
-                    int PatchNo;
+                    int GreyValue;
                     // The first patch of the active set is shown before the timer starts, so the
                     // first tick measures it.
                     if (CheckingPhase)
-                        PatchNo = Patches.Set()[SelectedGreyPatchCheckSet].GreyPatchs[MeasurmentNo];
+                        GreyValue = Patches.Set()[SelectedGreyPatchCheckSet].GreyPatchs[MeasurmentNo];
                     else
-                        PatchNo = Patches.Set()[SelectedGreyPatchCalSet].GreyPatchs[MeasurmentNo];
+                        GreyValue = Patches.Set()[SelectedGreyPatchCalSet].GreyPatchs[MeasurmentNo];
                     
 
-                    CommonTestImages cti = new CommonTestImages();
-                    cti.DisplayPatch(ScreenPatchForm, PicBox, displaysInfo.Display[Display.DisplayIndex], PatchNo);
+                    new CommonTestImages().DisplayPatch(ScreenPatchForm, PicBox, displaysInfo.Display[Display.DisplayIndex], GreyValue);
                     // When calibrating the display we make sure the device gamma RAMP are preset to linear.
                     if (!CheckingPhase)
                     {
@@ -318,8 +315,7 @@ namespace MonitorCalibration
 
             string BinFilePath = Path.Combine(appDataPath, BinFileName);
             GSDF[] arr = null;
-            List<GSDF> lstSerialized = new List<GSDF>();
-            List<GSDF> lst = DeSerializeBinaryObject<List<GSDF>>(lstSerialized, BinFilePath);
+            List<GSDF> lst = DeSerializeBinaryObject<List<GSDF>>(new List<GSDF>(), BinFilePath);
 
             if (lst.Count > 0)
             {
@@ -359,7 +355,7 @@ namespace MonitorCalibration
             status = i1d3sensor.MeasuredXYZLuminanceWithDiffusorCheck(i1d3sensor.i1d3Handle, i1d3sensor.m_LumUnits, i1d3sensor.m_MeasMode, out dXYZMeasure, out dYxyCalc, out RGBCalc, out IntTime);
             // Repeats the reading until the diffusor is out of the light path or the user chooses
             // No, which ends the run.
-            while((int)status == (int)i1d3Photometer.i1d3Status_t.i1d3ErrorIntTimePolarizer)
+            while(status == i1d3Photometer.i1d3Status_t.i1d3ErrorIntTimePolarizer)
             {
 
                 DialogResult result = MessageBox.Show("Diffusor in wrong position. Luminance measurement requires diffusor off. Change diffusor postion and continue.", "Measurment Failed", MessageBoxButtons.YesNo, MessageBoxIcon.Error);
@@ -424,13 +420,13 @@ namespace MonitorCalibration
                 }
 
                 // Move the scroll bar down so that all values of dataGridview1 are visible.
-                int VisibleRows1 = dataGridViewMeasureVals.FirstDisplayedScrollingRowIndex;
+                int firstVisibleRow = dataGridViewMeasureVals.FirstDisplayedScrollingRowIndex;
                 // Scrolls only when the newest row is below the visible area, so the view does not
                 // jump while earlier rows still fit.
-                int VisibleRows2 = dataGridViewMeasureVals.DisplayedRowCount(true);
-                int lastVisible1 = VisibleRows1 + VisibleRows2 - 1;
+                int visibleRowCount = dataGridViewMeasureVals.DisplayedRowCount(true);
+                int lastVisibleRow = firstVisibleRow + visibleRowCount - 1;
                 int lastRow = dataGridViewMeasureVals.RowCount - 1;
-                if (lastVisible1 < lastRow)
+                if (lastVisibleRow < lastRow)
                 {
                     dataGridViewMeasureVals.FirstDisplayedScrollingRowIndex = lastRow;
                 }
@@ -600,12 +596,12 @@ namespace MonitorCalibration
             if (gsdf[Display.DisplayIndex].OptimisedFor8Bit)
             {
                 Range = (UInt16)( (color[color.Length-1] >> 8) - (color[0] >> 8));
-                Range30 = ((double)Range / (double)255) > 0.3;
+                Range30 = ((double)Range / 255) > 0.3;
             }
             else
             {
                 Range = (UInt16)((color[color.Length - 1] >> 6) - (color[0] >> 6));
-                Range30 = ((double)Range / (double)1023) > 0.3;
+                Range30 = ((double)Range / 1023) > 0.3;
 
             }
             return (Range30);
@@ -614,13 +610,13 @@ namespace MonitorCalibration
 
         private void ApplyGammaCorrection(bool ConfirmApply)
         {
-            int Num0 = CheckDDLLoss(gsdf[Display.DisplayIndex].CorrectedRAMP.Red);
+            int DDLEqualCount = CheckDDLLoss(gsdf[Display.DisplayIndex].CorrectedRAMP.Red);
             // The correction is accepted only when fewer than 200 neighbouring red entries are
             // equal; green and blue are not counted.
-            bool LossOk = (Num0 < 200);
-            gsdf[Display.DisplayIndex].DDLLoss = Num0;
-            toolStripStatusLabelLostGreySteps.Text = "DDL Steps Eql: " + Num0.ToString() + " of " + gsdf[Display.DisplayIndex].CorrectedRAMP.Red.Length.ToString() + " steps";
-            if (Globals.debug) File.AppendAllText(Common.GetLogFilePath(), "DisplayCalibration::ApplyGammaCorrectionException: DDL Steps Eql: " + Num0.ToString() + " of " + gsdf[Display.DisplayIndex].CorrectedRAMP.Red.Length.ToString() + " steps" + Environment.NewLine);
+            bool LossOk = (DDLEqualCount < 200);
+            gsdf[Display.DisplayIndex].DDLLoss = DDLEqualCount;
+            toolStripStatusLabelLostGreySteps.Text = "DDL Steps Eql: " + DDLEqualCount.ToString() + " of " + gsdf[Display.DisplayIndex].CorrectedRAMP.Red.Length.ToString() + " steps";
+            if (Globals.debug) File.AppendAllText(Common.GetLogFilePath(), "DisplayCalibration::ApplyGammaCorrectionException: DDL Steps Eql: " + DDLEqualCount.ToString() + " of " + gsdf[Display.DisplayIndex].CorrectedRAMP.Red.Length.ToString() + " steps" + Environment.NewLine);
             bool RangeCheckPass = RangeCheck30Pcnt(gsdf[Display.DisplayIndex].CorrectedRAMP.Red);
             if (Globals.debug) File.AppendAllText(Common.GetLogFilePath(), "DisplayCalibration::ApplyGammaCorrectionException: Range Check: " + RangeCheckPass.ToString() + Environment.NewLine);
 

@@ -52,7 +52,7 @@ namespace MonitorCalibration
         public LicenceData SubscriptionData;
         public DialogResult diaResult = new DialogResult();
         private static IntPtr ptrToInt32;
-        private int UniformityMeasurment;
+        private int UniformityPoint;
         private IContainer components = null;
 
         private GroupBox DisplayCalibrationgroupBox;
@@ -72,7 +72,7 @@ namespace MonitorCalibration
         private GroupBox groupBoxPassCriteria;
         private Label labelGSDFFitPassCriteria;
         private Label labeLmaxPassCriteria;
-        private Label labelLminPassCriteria;
+        private Label labelLumRatioPassCriteria;
         private TextBox textBoxGSDFFitPassCriteria;
         private TextBox textBoxLmaxPassCriteria;
         private TextBox textBoxLumRatioPassCriteria;
@@ -230,11 +230,7 @@ namespace MonitorCalibration
                 }
 
 
-                List<string> strs = new List<string>();
-                strs = BrasaToCommon.DisplayCalStandardsClass.GetListofStandardsByName();
-
-
-                this.comboBoxWhichStandard.Items.AddRange(strs.ToArray());
+                this.comboBoxWhichStandard.Items.AddRange(BrasaToCommon.DisplayCalStandardsClass.GetListofStandardsByName().ToArray());
 
                 this.comboBoxWhichStandard.SelectedItem = ConfigAppSettings.comboBoxWhichStandard;
 
