@@ -25,8 +25,7 @@ namespace BrasaToCommon
 
             // Sample count: 44100 samples per second. Integer math truncates, so 1500 ms gives
             // 66150.
-            double tmp1 = 44100 * msDuration / 1000;
-            var n = (int)tmp1;
+            var n = 44100 * msDuration / 1000;
             // Evaluates to 2 bytes for one channel of 16 bits: (16 + 7) / 8 = 2.
             short bytesPerSample = (short)(1 * ((16 + 7) / 8));
             int dataSize = n * bytesPerSample;
@@ -45,8 +44,8 @@ namespace BrasaToCommon
             writer.Write(16);           // format chunk size
             writer.Write((short)1);     // compression code
             writer.Write((short)1);     // number of channels
-            writer.Write((int)44100);   // sample rate
-            writer.Write((int)(44100 * bytesPerSample));  // average bytes per second = sample rate * bytes per sample
+            writer.Write(44100);        // sample rate
+            writer.Write(44100 * bytesPerSample);  // average bytes per second = sample rate * bytes per sample
             writer.Write(bytesPerSample);  // bytes per sample : number of channels * bits per channel + 7 then divided by 8
             writer.Write((short)16);    // bits per sample
 
