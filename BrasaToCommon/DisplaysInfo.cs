@@ -80,7 +80,7 @@ namespace BrasaToCommon {
                 using (ManagementObjectCollection monitors = searcher.Get())
                 foreach (ManagementObject mo in monitors) using (mo) {
                     String                     LogFile      = ConfigFileUtils.Common.GetLogFilePath();
-                    String                     InstanceName = (String)mo["InstanceName"].ToString();
+                    String                     InstanceName = mo["InstanceName"].ToString();
                     MonitorHardwareInfoFromEDID LocalHardwareInfo = new MonitorHardwareInfoFromEDID();
                     LocalHardwareInfo.Active             = (Boolean)mo["Active"];
                     LocalHardwareInfo.InstanceName       = InstanceName;
@@ -92,8 +92,6 @@ namespace BrasaToCommon {
                     LocalHardwareInfo.WeekOfManufacture  = (mo["WeekOfManufacture"] != null ? mo["WeekOfManufacture"] : "No EDID Week").ToString();
                     LocalHardwareInfo.YearOfManufacture  = (mo["YearOfManufacture"] != null ? mo["YearOfManufacture"] : "No EDID Year").ToString();
                     LocalHardwareInfo.UserFriendlyName   = decUnit16(mo["UserFriendlyName"] != null ? mo["UserFriendlyName"] : "No EDID Name").ToString();
-                    int cx = 0;
-                    int cy = 0;
                     // Drops the last two characters of the WMI instance name so it matches the
                     // device path under Enum in the registry; a name shorter than two characters
                     // throws and ends the whole scan through the catch below.
@@ -112,15 +110,12 @@ namespace BrasaToCommon {
                                 // 15 being most significant. For bytes 12..15 = 01 00 00 00 the
                                 // result is 1. A top byte of 0x80 or more gives a negative int.
                                 for (int i = 15; i >= 12; i--) sersernum = (sersernum << 8) + edid[i];
-                                String sSerial = sersernum.ToString();
-                                LocalHardwareInfo.SerialNumberFromEDID = sSerial;
+                                LocalHardwareInfo.SerialNumberFromEDID = sersernum.ToString();
                                 // EDID bytes 21 and 22 hold the screen size in centimetres, so
                                 // times 10 gives millimetres; for example, 60 and 34 give 600 by
                                 // 340. A zero byte gives zero.
-                                cx = edid[21] * 10;
-                                cy = edid[22] * 10;
-                                LocalHardwareInfo.ScreenSizeCX = cx;
-                                LocalHardwareInfo.ScreenSizeCY = cy;
+                                LocalHardwareInfo.ScreenSizeCX = edid[21] * 10;
+                                LocalHardwareInfo.ScreenSizeCY = edid[22] * 10;
                             }
                         } finally {
                             rk.Close();
@@ -384,18 +379,18 @@ namespace BrasaToCommon {
             // Text drawn after the image is assigned still appears, because it is drawn into the
             // same bitmap before Show paints it.
             SizeF stringSize = formGraph.MeasureString(sScreenIndex, f);
-            MyPoint.X        = (float)(Math.Abs((di.ScreenBounds.Right - di.ScreenBounds.Left) / 2) - (int)stringSize.Width / 2);
-            MyPoint.Y        = (float)(Math.Abs((di.ScreenBounds.Bottom - di.ScreenBounds.Top) / 2) - (int)stringSize.Height / 2);
+            MyPoint.X        = Math.Abs((di.ScreenBounds.Right - di.ScreenBounds.Left) / 2) - (int)stringSize.Width / 2;
+            MyPoint.Y        = Math.Abs((di.ScreenBounds.Bottom - di.ScreenBounds.Top) / 2) - (int)stringSize.Height / 2;
             formGraph.DrawString(sScreenIndex, f,  Brushes.LightSlateGray, MyPoint.X, MyPoint.Y);
 
             if (Message.Length > 0) {
                 // At 20 point font write the message above the circle in a filled box.
                 SizeF    stringSizeM = formGraph.MeasureString(Message, fm);
-                MyPointM.X           = (float)(Math.Abs((di.ScreenBounds.Right - di.ScreenBounds.Left) / 2) - (int)stringSizeM.Width / 2);
+                MyPointM.X           = Math.Abs((di.ScreenBounds.Right - di.ScreenBounds.Left) / 2) - (int)stringSizeM.Width / 2;
                 int  iBoarder         = 20;
                 // Places the message box just above the circle, with a 20-pixel border on every
                 // side.
-                MyPointM.Y           = (float)(r.Y - ((int)stringSizeM.Height + 2* iBoarder));
+                MyPointM.Y           = r.Y - ((int)stringSizeM.Height + 2* iBoarder);
 
                 Rectangle rm = new Rectangle((int)MyPointM.X - iBoarder, (int)MyPointM.Y- iBoarder, (int)stringSizeM.Width + 2 * iBoarder, (int)stringSizeM.Height + 2 * iBoarder);
 
