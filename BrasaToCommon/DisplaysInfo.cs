@@ -105,12 +105,12 @@ namespace BrasaToCommon {
                             // A monitor with no "edid" value keeps its WMI data only.
                             if (rk.GetValue("edid") is byte[]) {
                                 byte[] edid = (byte[])rk.GetValue("edid");
-                                int sersernum = 0;
+                                int serialNumber = 0;
                                 // Reads EDID bytes 12 to 15 as a little-endian 32-bit number, byte
                                 // 15 being most significant. For bytes 12..15 = 01 00 00 00 the
                                 // result is 1. A top byte of 0x80 or more gives a negative int.
-                                for (int i = 15; i >= 12; i--) sersernum = (sersernum << 8) + edid[i];
-                                LocalHardwareInfo.SerialNumberFromEDID = sersernum.ToString();
+                                for (int i = 15; i >= 12; i--) serialNumber = (serialNumber << 8) + edid[i];
+                                LocalHardwareInfo.SerialNumberFromEDID = serialNumber.ToString();
                                 // EDID bytes 21 and 22 hold the screen size in centimetres, so
                                 // times 10 gives millimetres; for example, 60 and 34 give 600 by
                                 // 340. A zero byte gives zero.
@@ -189,12 +189,12 @@ namespace BrasaToCommon {
                         iMonDevNum = 0;
                         DISPLAY_DEVICE   md = new DISPLAY_DEVICE();
                         md.cb = Marshal.SizeOf(md);
-                        GraphicsCardInfoStruct GraphIndex = new GraphicsCardInfoStruct();
-                        foreach (GraphicsCardInfoStruct graphindex in LocalHardwareInfo.GraphicsCardWin32VidControlInfo) {
+                        GraphicsCardInfoStruct MatchedCard = new GraphicsCardInfoStruct();
+                        foreach (GraphicsCardInfoStruct card in LocalHardwareInfo.GraphicsCardWin32VidControlInfo) {
                             // The last matching video controller wins. Contains throws if a
                             // PNPDeviceID is null, which aborts the remaining enumeration.
-                            if (graphindex.PNPDeviceID.Contains(d.DeviceID)) {
-                                GraphIndex = graphindex;
+                            if (card.PNPDeviceID.Contains(d.DeviceID)) {
+                                MatchedCard = card;
                             }
                         }
 
@@ -204,10 +204,10 @@ namespace BrasaToCommon {
                             DisplayInfoStruct DisplayInfo = new DisplayInfoStruct();
 
                             DisplayInfo.AdaptorID           = d.DeviceID;
-                            // GraphIndex is never null here, since it starts as a new instance, so
+                            // MatchedCard is never null here, since it starts as a new instance, so
                             // the following line covers a null AdapterBitsPerPixel on the matched
                             // controller.
-                            if (GraphIndex != null) DisplayInfo.AdapterBitsPerPixel = GraphIndex.AdapterBitsPerPixel != null ? GraphIndex.AdapterBitsPerPixel : "40";
+                            if (MatchedCard != null) DisplayInfo.AdapterBitsPerPixel = MatchedCard.AdapterBitsPerPixel != null ? MatchedCard.AdapterBitsPerPixel : "40";
                             if (DisplayInfo.AdapterBitsPerPixel == null) DisplayInfo.AdapterBitsPerPixel = "40";
                             DisplayInfo.AdaptorIndex        = iDevNum;
                             DisplayInfo.AdaptorKey          = d.DeviceKey;
