@@ -117,7 +117,7 @@ namespace BrasaToCommon
                 // Maps ramp position i onto the DDL scale 0..GammaCorrectionPairs-1. Example: 256
                 // pairs and GammaArrayLen 1024 give g = 1023*255/1023 = 255 at the last index, so
                 // the splines are sampled over the full DDL range.
-                g = ((double)(i) * (double)(mGSDF.GammaCorrectionPairs - 1)) / (double)(mGSDF.GammaArrayLen - 1);
+                g = ((double)(i) * (mGSDF.GammaCorrectionPairs - 1)) / (mGSDF.GammaArrayLen - 1);
                 // create arrays of interpolated measured Lum points
                 mGSDF.InterpolatedMeasuredLum[i] = _splineLum.Interpolate(g);
                 mGSDF.InterpolatedMeasuredRGB[i] = new i1d3Photometer.RGBCIE1931() { R = _splineR.Interpolate(g), G = _splineG.Interpolate(g), B = _splineB.Interpolate(g) };
@@ -153,8 +153,7 @@ namespace BrasaToCommon
             // InterpolatedMeasuredRGB and the JND limits it fills.
             CalIdealCurve(ref mGSDF,ApplyD65ColourCorrection);
 
-            RAMP rampCorrectedGamma = new RAMP();
-            rampCorrectedGamma = mGSDF.InitRAMP();
+            RAMP rampCorrectedGamma = mGSDF.InitRAMP();
 
             // fill the correction arrays
             int fi;
@@ -293,10 +292,8 @@ namespace BrasaToCommon
             double k07 = 0.14710899;
             double k08 = -0.017046845;
 
-            double ret = k00 + k01 * Math.Log10(Luminance) + k02 * Math.Pow(Math.Log10(Luminance), 2) + k03 * Math.Pow(Math.Log10(Luminance), 3) + k04 * Math.Pow(Math.Log10(Luminance), 4) +
-                          k05 * Math.Pow(Math.Log10(Luminance), 5) + k06 * Math.Pow(Math.Log10(Luminance), 6) + k07 * Math.Pow(Math.Log10(Luminance), 7) + k08 * Math.Pow(Math.Log10(Luminance), 8);
-
-            return ret;
+            return k00 + k01 * Math.Log10(Luminance) + k02 * Math.Pow(Math.Log10(Luminance), 2) + k03 * Math.Pow(Math.Log10(Luminance), 3) + k04 * Math.Pow(Math.Log10(Luminance), 4) +
+                   k05 * Math.Pow(Math.Log10(Luminance), 5) + k06 * Math.Pow(Math.Log10(Luminance), 6) + k07 * Math.Pow(Math.Log10(Luminance), 7) + k08 * Math.Pow(Math.Log10(Luminance), 8);
         }
 
         /// <summary>
