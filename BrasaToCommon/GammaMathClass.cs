@@ -81,34 +81,34 @@ namespace BrasaToCommon
 
             #region cubic spline interpolate measured Lum and convert to JND 
             // create array of input x values
-            double[] temp0 = new double[count];
+            double[] ddlValues = new double[count];
             for (int i = 0; i < count; i++)
             {
-                temp0[i] = mGSDF.Cal.DDL[i];
+                ddlValues[i] = mGSDF.Cal.DDL[i];
             }
             // create array of input y values
-            double[] temp1 = new double[count];
-            double[] temp2 = new double[count];
-            double[] temp3 = new double[count];
+            double[] redValues = new double[count];
+            double[] greenValues = new double[count];
+            double[] blueValues = new double[count];
 
             for (int i = 0; i < count; i++)
             {
-                temp1[i] = mGSDF.Cal.RGBCIE[i].R;
+                redValues[i] = mGSDF.Cal.RGBCIE[i].R;
             }
             for (int i = 0; i < count; i++)
             {
-                temp2[i] = mGSDF.Cal.RGBCIE[i].G;
+                greenValues[i] = mGSDF.Cal.RGBCIE[i].G;
             }
             for (int i = 0; i < count; i++)
             {
-                temp3[i] = mGSDF.Cal.RGBCIE[i].B;
+                blueValues[i] = mGSDF.Cal.RGBCIE[i].B;
             }
 
             // cubic spline interpolate the input arrays
-            var _splineLum = Interpolate.CubicSpline(temp0, mGSDF.Cal.Luminance);
-            var _splineR = Interpolate.CubicSpline(temp0, temp1);
-            var _splineG = Interpolate.CubicSpline(temp0, temp2);
-            var _splineB = Interpolate.CubicSpline(temp0, temp3);
+            var _splineLum = Interpolate.CubicSpline(ddlValues, mGSDF.Cal.Luminance);
+            var _splineR = Interpolate.CubicSpline(ddlValues, redValues);
+            var _splineG = Interpolate.CubicSpline(ddlValues, greenValues);
+            var _splineB = Interpolate.CubicSpline(ddlValues, blueValues);
 
             // create and fill arrays for plotting
             double g = 0;
