@@ -308,8 +308,7 @@ namespace BrasaToCommon
         public RAMP InitialiseLinearRamp()
         {
             ushort j;
-            RAMP LinearRamp = new RAMP();
-            LinearRamp = InitRAMP();
+            RAMP LinearRamp = InitRAMP();
             ushort ByteShift;
             double scale;
 
