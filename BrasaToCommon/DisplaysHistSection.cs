@@ -16,13 +16,10 @@ public class DisplaysHistSection : ConfigurationSection
         {
             get
             {
-                DisplaysHistCollection DisplayCollection =
-                (DisplaysHistCollection)base["DisplaysHist"];
-                return DisplayCollection;
+                return (DisplaysHistCollection)base["DisplaysHist"];
             }
             set
             {
-                DisplaysHistCollection x = value;
             }
         }
     }

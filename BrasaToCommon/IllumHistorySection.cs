@@ -13,13 +13,10 @@ namespace BrasaToCommon
         {
             get
             {
-                IllumHistCollection illumHistCollection =
-                    (IllumHistCollection)base["IllumHist"];
-                return illumHistCollection;
+                return (IllumHistCollection)base["IllumHist"];
             }
             set
             {
-                IllumHistCollection illumHistCollection = value;                ;
             }
         }
     }
