@@ -33,12 +33,12 @@ namespace ConfigFileUtils
         // this is to creste it if it is null
         public void AddDisplayHistSection()
         {
-            Configuration NotDefaultConfigNotDefault = ConfigurationManager.OpenMappedExeConfiguration(
+            Configuration NotDefaultConfig = ConfigurationManager.OpenMappedExeConfiguration(
                         new ExeConfigurationFileMap { ExeConfigFilename = MyConfig.GetConfigFileName(ConfigFileName) },
                         ConfigurationUserLevel.None);
             // Section names here must match the ones used by the Get and Update methods, or those
             // find nothing.
-            DisplaysHistSection displaySection = NotDefaultConfigNotDefault.GetSection("DisplaysHistSection") as DisplaysHistSection;
+            DisplaysHistSection displaySection = NotDefaultConfig.GetSection("DisplaysHistSection") as DisplaysHistSection;
 
             // config file section does not exist so create it
             if (displaySection == null)
@@ -47,21 +47,21 @@ namespace ConfigFileUtils
 
                 //Save the section back to the config file to so it exists next time
                 displaySection.SectionInformation.ForceSave = true;
-                NotDefaultConfigNotDefault.Sections.Add("DisplaysHistSection", displaySection);
-                NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Full);
+                NotDefaultConfig.Sections.Add("DisplaysHistSection", displaySection);
+                NotDefaultConfig.Save(ConfigurationSaveMode.Full);
                 ConfigurationManager.RefreshSection("DisplaysHistSection");
             }
 
-            NotDefaultConfigNotDefault = null;
+            NotDefaultConfig = null;
         }
 
         // this is to creste it if it is null
         public void AddIllumHistSection()
         {
-            Configuration NotDefaultConfigNotDefault = ConfigurationManager.OpenMappedExeConfiguration(
+            Configuration NotDefaultConfig = ConfigurationManager.OpenMappedExeConfiguration(
                         new ExeConfigurationFileMap { ExeConfigFilename = MyConfig.GetConfigFileName(ConfigFileName) },
                         ConfigurationUserLevel.None);
-            IllumHistorySection illumSection = NotDefaultConfigNotDefault.GetSection("IlluminanceHistSection") as IllumHistorySection;
+            IllumHistorySection illumSection = NotDefaultConfig.GetSection("IlluminanceHistSection") as IllumHistorySection;
 
             // config file section does not exist so create it
             if (illumSection == null)
@@ -70,20 +70,20 @@ namespace ConfigFileUtils
 
                 //Save the section back to the config file to so it exists next time
                 illumSection.SectionInformation.ForceSave = true;
-                NotDefaultConfigNotDefault.Sections.Add("IlluminanceHistSection", illumSection);
-                NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Full);
+                NotDefaultConfig.Sections.Add("IlluminanceHistSection", illumSection);
+                NotDefaultConfig.Save(ConfigurationSaveMode.Full);
                 ConfigurationManager.RefreshSection("IlluminanceHistSection");
             }
 
-            NotDefaultConfigNotDefault = null;
+            NotDefaultConfig = null;
         }
         // this is to creste it if it is null
         public void AddUniformityHistSection()
         {
-            Configuration NotDefaultConfigNotDefault = ConfigurationManager.OpenMappedExeConfiguration(
+            Configuration NotDefaultConfig = ConfigurationManager.OpenMappedExeConfiguration(
                         new ExeConfigurationFileMap { ExeConfigFilename = MyConfig.GetConfigFileName(ConfigFileName) },
                         ConfigurationUserLevel.None);
-            UniformityHistorySection uniformitySection = NotDefaultConfigNotDefault.GetSection("UniformityHistSection") as UniformityHistorySection;
+            UniformityHistorySection uniformitySection = NotDefaultConfig.GetSection("UniformityHistSection") as UniformityHistorySection;
 
             // config file section does not exist so create it
             if (uniformitySection == null)
@@ -92,40 +92,40 @@ namespace ConfigFileUtils
 
                 //Save the section back to the config file to so it exists next time
                 uniformitySection.SectionInformation.ForceSave = true;
-                NotDefaultConfigNotDefault.Sections.Add("UniformityHistSection", uniformitySection);
-                NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Full);
+                NotDefaultConfig.Sections.Add("UniformityHistSection", uniformitySection);
+                NotDefaultConfig.Save(ConfigurationSaveMode.Full);
                 ConfigurationManager.RefreshSection("UniformityHistSection");
             }
 
-            NotDefaultConfigNotDefault = null;
+            NotDefaultConfig = null;
         }
         // this is to retrieve the section - which may be null
         public DisplaysHistSection GetDisplayHistorySection()
         {
-            Configuration NotDefaultConfigNotDefault = ConfigurationManager.OpenMappedExeConfiguration(
+            Configuration NotDefaultConfig = ConfigurationManager.OpenMappedExeConfiguration(
                                     new ExeConfigurationFileMap { ExeConfigFilename = MyConfig.GetConfigFileName(ConfigFileName) },
                                     ConfigurationUserLevel.None);
 
 
-            DisplaysHistSection displaySection = NotDefaultConfigNotDefault.GetSection("DisplaysHistSection") as DisplaysHistSection;
+            DisplaysHistSection displaySection = NotDefaultConfig.GetSection("DisplaysHistSection") as DisplaysHistSection;
             return displaySection;
         }
         public IllumHistorySection GetIlluminanceHistorySection()
         {
-            Configuration NotDefaultConfigNotDefault = ConfigurationManager.OpenMappedExeConfiguration(
+            Configuration NotDefaultConfig = ConfigurationManager.OpenMappedExeConfiguration(
                                     new ExeConfigurationFileMap { ExeConfigFilename = MyConfig.GetConfigFileName(ConfigFileName) },
                                     ConfigurationUserLevel.None);
 
-            IllumHistorySection illumSection = NotDefaultConfigNotDefault.GetSection("IlluminanceHistSection") as IllumHistorySection;
+            IllumHistorySection illumSection = NotDefaultConfig.GetSection("IlluminanceHistSection") as IllumHistorySection;
             return illumSection;
         }
         public UniformityHistorySection GetIUniformityHistorySection()
         {
-            Configuration NotDefaultConfigNotDefault = ConfigurationManager.OpenMappedExeConfiguration(
+            Configuration NotDefaultConfig = ConfigurationManager.OpenMappedExeConfiguration(
                                     new ExeConfigurationFileMap { ExeConfigFilename = MyConfig.GetConfigFileName(ConfigFileName) },
                                     ConfigurationUserLevel.None);
 
-            UniformityHistorySection uniformitySection = NotDefaultConfigNotDefault.GetSection("UniformityHistSection") as UniformityHistorySection;
+            UniformityHistorySection uniformitySection = NotDefaultConfig.GetSection("UniformityHistSection") as UniformityHistorySection;
             return uniformitySection;
         }
 
@@ -133,7 +133,7 @@ namespace ConfigFileUtils
         {
             // Opened outside the try, so errors opening the file reach the caller instead of the
             // log.
-            Configuration NotDefaultConfigNotDefault = ConfigurationManager.OpenMappedExeConfiguration(
+            Configuration NotDefaultConfig = ConfigurationManager.OpenMappedExeConfiguration(
                 new ExeConfigurationFileMap { ExeConfigFilename = MyConfig.GetConfigFileName(ConfigFileName) },
                 ConfigurationUserLevel.None);
 
@@ -142,7 +142,7 @@ namespace ConfigFileUtils
 
                 // Requires AddUniformityHistSection to have run first; a null section throws
                 // NullReferenceException, which this catch does not handle.
-                UniformityHistorySection uniformSection = NotDefaultConfigNotDefault.GetSection("UniformityHistSection") as UniformityHistorySection;
+                UniformityHistorySection uniformSection = NotDefaultConfig.GetSection("UniformityHistSection") as UniformityHistorySection;
 
                 UniformityHistConfigElement uiniformHist = new UniformityHistConfigElement();
 
@@ -155,16 +155,16 @@ namespace ConfigFileUtils
                 // display.
                 uniformSection.UniformHist.Add(uiniformHist);
                 uniformSection.SectionInformation.ForceSave = true;
-                NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Full);
+                NotDefaultConfig.Save(ConfigurationSaveMode.Full);
                 ConfigurationManager.RefreshSection("UniformityHistSection");
 
-                NotDefaultConfigNotDefault = null;
+                NotDefaultConfig = null;
             }
             catch (ConfigurationErrorsException e)
             {
                 System.IO.File.AppendAllText(Common.GetLogFilePath(),
                     "Exception during UpdateUniformityHist() Message: " + e.Message + Environment.NewLine);
-                NotDefaultConfigNotDefault = null;
+                NotDefaultConfig = null;
                 MessageBox.Show("Error writing Uniformity Hist values");
             }
         }
@@ -172,7 +172,7 @@ namespace ConfigFileUtils
         // this adds an illuminance history entry
         public void UpdateIlluminanceHist(string CalDate, string DisplayNo, string DisplayID, string Illuminance)
         {
-            Configuration NotDefaultConfigNotDefault = ConfigurationManager.OpenMappedExeConfiguration(
+            Configuration NotDefaultConfig = ConfigurationManager.OpenMappedExeConfiguration(
                 new ExeConfigurationFileMap { ExeConfigFilename = MyConfig.GetConfigFileName(ConfigFileName) },
                 ConfigurationUserLevel.None);
 
@@ -181,7 +181,7 @@ namespace ConfigFileUtils
 
                 // Requires AddIllumHistSection to have run first; a null section is not caught
                 // here.
-                IllumHistorySection illumSection = NotDefaultConfigNotDefault.GetSection("IlluminanceHistSection") as IllumHistorySection;
+                IllumHistorySection illumSection = NotDefaultConfig.GetSection("IlluminanceHistSection") as IllumHistorySection;
 
                 IllumHistConfigElement illumHist = new IllumHistConfigElement();
 
@@ -192,16 +192,16 @@ namespace ConfigFileUtils
 
                 illumSection.IllumHist.Add(illumHist);
                 illumSection.SectionInformation.ForceSave = true;
-                NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Full);
+                NotDefaultConfig.Save(ConfigurationSaveMode.Full);
                 ConfigurationManager.RefreshSection("IlluminanceHistSection");
 
-                NotDefaultConfigNotDefault = null;
+                NotDefaultConfig = null;
             }
             catch (ConfigurationErrorsException e)
             {
                 System.IO.File.AppendAllText(Common.GetLogFilePath(),
                     "Exception during UpdateDisplayHist() Message: " + e.Message + Environment.NewLine);
-                NotDefaultConfigNotDefault = null;
+                NotDefaultConfig = null;
                 MessageBox.Show("Error writing Display Config settings");
             }
         }
@@ -211,14 +211,14 @@ namespace ConfigFileUtils
             string CalError, string D65MaxDist)
         {
             // Opened outside the try, so errors opening the file reach the caller.
-            Configuration NotDefaultConfigNotDefault = ConfigurationManager.OpenMappedExeConfiguration(
+            Configuration NotDefaultConfig = ConfigurationManager.OpenMappedExeConfiguration(
                 new ExeConfigurationFileMap { ExeConfigFilename = MyConfig.GetConfigFileName(ConfigFileName) },
                 ConfigurationUserLevel.None);
 
             try
             {
 
-                DisplaysHistSection displaySection = NotDefaultConfigNotDefault.GetSection("DisplaysHistSection") as DisplaysHistSection;
+                DisplaysHistSection displaySection = NotDefaultConfig.GetSection("DisplaysHistSection") as DisplaysHistSection;
 
                 //add optional new element
                 DisplayHistConfigElement DisplayE = new DisplayHistConfigElement();
@@ -238,10 +238,10 @@ namespace ConfigFileUtils
                 // to stay a separate entry.
                 displaySection.DisplaysHist.Add(DisplayE);
                 displaySection.SectionInformation.ForceSave = true;
-                NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Full);
+                NotDefaultConfig.Save(ConfigurationSaveMode.Full);
                 ConfigurationManager.RefreshSection("DisplaysHistSection");
 
-                NotDefaultConfigNotDefault = null;
+                NotDefaultConfig = null;
             }
             catch (ConfigurationErrorsException e)
             {
@@ -257,14 +257,14 @@ namespace ConfigFileUtils
         /// <param name="DispHistDateTime"></param>
         public void DeleteDisplayHist(string DispHistDateTime)
         {
-            Configuration NotDefaultConfigNotDefault = ConfigurationManager.OpenMappedExeConfiguration(
+            Configuration NotDefaultConfig = ConfigurationManager.OpenMappedExeConfiguration(
                             new ExeConfigurationFileMap { ExeConfigFilename = MyConfig.GetConfigFileName(ConfigFileName) },
                             ConfigurationUserLevel.None);
 
             try
             {
 
-                DisplaysHistSection displaySection = NotDefaultConfigNotDefault.GetSection("DisplaysHistSection") as DisplaysHistSection;
+                DisplaysHistSection displaySection = NotDefaultConfig.GetSection("DisplaysHistSection") as DisplaysHistSection;
 
                 // now we need to know the index of the one with this date ie.its key
                 int x = 0;
@@ -284,16 +284,16 @@ namespace ConfigFileUtils
                 displaySection.SectionInformation.ForceSave = true;
                 // Full writes the collection with a clear tag; Mono's Modified save writes the old
                 // entries back when the last one has been removed.
-                NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Full);
+                NotDefaultConfig.Save(ConfigurationSaveMode.Full);
                 ConfigurationManager.RefreshSection("DisplaysHistSection");
 
-                NotDefaultConfigNotDefault = null;
+                NotDefaultConfig = null;
             }
             catch (ConfigurationErrorsException e)
             {
                 System.IO.File.AppendAllText(Common.GetLogFilePath(),
                     "Exception during DeleteDisplayHist() Message: " + e.Message + Environment.NewLine);
-                NotDefaultConfigNotDefault = null;
+                NotDefaultConfig = null;
                 MessageBox.Show("Error clearing Display Config settings");
             }
         }

@@ -40,12 +40,12 @@ namespace ConfigFileUtils
         // this is specific to this type of Display config - you would need to do others
         public DisplaysSection GetDisplaySection()
         {
-            Configuration NotDefaultConfigNotDefault = ConfigurationManager.OpenMappedExeConfiguration(
+            Configuration NotDefaultConfig = ConfigurationManager.OpenMappedExeConfiguration(
                                     new ExeConfigurationFileMap { ExeConfigFilename = MyConfig.GetConfigFileName(ConfigFileName) },
                                     ConfigurationUserLevel.None);
             // The as-cast yields null both when the section is absent and when it has another
             // type.
-            DisplaysSection displaySection = NotDefaultConfigNotDefault.GetSection("DisplaysSection") as DisplaysSection;
+            DisplaysSection displaySection = NotDefaultConfig.GetSection("DisplaysSection") as DisplaysSection;
 
             return displaySection; // which my be a defined section or null
         }
@@ -53,10 +53,10 @@ namespace ConfigFileUtils
             // this is to creste it if it is null - ie. in this case add the section DisplaysSection if required
         public void AddDisplaySection()
         {
-            Configuration NotDefaultConfigNotDefault = ConfigurationManager.OpenMappedExeConfiguration(
+            Configuration NotDefaultConfig = ConfigurationManager.OpenMappedExeConfiguration(
                         new ExeConfigurationFileMap { ExeConfigFilename = MyConfig.GetConfigFileName(ConfigFileName) },
                         ConfigurationUserLevel.None);
-            DisplaysSection displaySection = NotDefaultConfigNotDefault.GetSection("DisplaysSection") as DisplaysSection; 
+            DisplaysSection displaySection = NotDefaultConfig.GetSection("DisplaysSection") as DisplaysSection; 
 
             // config file section does not exist so create it
             if (displaySection == null)
@@ -67,21 +67,21 @@ namespace ConfigFileUtils
                 displaySection.SectionInformation.ForceSave = true;
                 // ForceSave is set before the section is added, so an empty section is still
                 // written out and exists on the next open.
-                NotDefaultConfigNotDefault.Sections.Add("DisplaysSection", displaySection);
-                NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Full);
+                NotDefaultConfig.Sections.Add("DisplaysSection", displaySection);
+                NotDefaultConfig.Save(ConfigurationSaveMode.Full);
                 ConfigurationManager.RefreshSection("DisplaysSection");
             }
 
-            NotDefaultConfigNotDefault = null;
+            NotDefaultConfig = null;
         }
 
         //This is to add a custom configuration element(s)
         public void AddDisplayConfElement(DisplayConfigElement DisplayElement)
         {
-            Configuration NotDefaultConfigNotDefault = ConfigurationManager.OpenMappedExeConfiguration(
+            Configuration NotDefaultConfig = ConfigurationManager.OpenMappedExeConfiguration(
                         new ExeConfigurationFileMap { ExeConfigFilename = MyConfig.GetConfigFileName(ConfigFileName) },
                         ConfigurationUserLevel.None);
-            DisplaysSection displaySection = NotDefaultConfigNotDefault.GetSection("DisplaysSection") as DisplaysSection;
+            DisplaysSection displaySection = NotDefaultConfig.GetSection("DisplaysSection") as DisplaysSection;
 
             // Requires AddDisplaySection to have run first; with no section this line throws
             // NullReferenceException.
@@ -89,10 +89,10 @@ namespace ConfigFileUtils
 
             //Save the section back to the config file to so it exists next time
             displaySection.SectionInformation.ForceSave = true;
-            NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Full);
+            NotDefaultConfig.Save(ConfigurationSaveMode.Full);
             ConfigurationManager.RefreshSection("DisplaysSection");
 
-            NotDefaultConfigNotDefault = null;
+            NotDefaultConfig = null;
         }
 
         /// <summary>
@@ -108,10 +108,10 @@ namespace ConfigFileUtils
         {
             // This open is only used to list the display IDs; each UpdateDisplaySetting reopens
             // and saves the file, so N displays mean N saves.
-            Configuration NotDefaultConfigNotDefault = ConfigurationManager.OpenMappedExeConfiguration(
+            Configuration NotDefaultConfig = ConfigurationManager.OpenMappedExeConfiguration(
                                     new ExeConfigurationFileMap { ExeConfigFilename =  MyConfig.GetConfigFileName(ConfigFileName) },
                                     ConfigurationUserLevel.None);
-            DisplaysSection displaySection = NotDefaultConfigNotDefault.GetSection("DisplaysSection") as DisplaysSection;
+            DisplaysSection displaySection = NotDefaultConfig.GetSection("DisplaysSection") as DisplaysSection;
 
             // if all displays are to have this setting value do that here; with no section the
             // single update below reports it
@@ -134,10 +134,10 @@ namespace ConfigFileUtils
             try // to catch exceptions RAISED by in the bits attempting to READ the config file
                 // and put them into values
             {
-                Configuration NotDefaultConfigNotDefault = ConfigurationManager.OpenMappedExeConfiguration(
+                Configuration NotDefaultConfig = ConfigurationManager.OpenMappedExeConfiguration(
                                         new ExeConfigurationFileMap { ExeConfigFilename = MyConfig.GetConfigFileName(ConfigFileName) },
                                         ConfigurationUserLevel.None);
-                DisplaysSection displaySection = NotDefaultConfigNotDefault.GetSection("DisplaysSection") as DisplaysSection;
+                DisplaysSection displaySection = NotDefaultConfig.GetSection("DisplaysSection") as DisplaysSection;
                 if (displaySection == null)
                     throw new ConfigurationErrorsException("Config DisplaysSection is null");
 
@@ -170,10 +170,10 @@ namespace ConfigFileUtils
                 //Save the section back to the config file to so it exists next time
                 displaySection.SectionInformation.ForceSave = true;
                 // The whole file is saved once per call, even for a single value.
-                NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Full);
+                NotDefaultConfig.Save(ConfigurationSaveMode.Full);
                 ConfigurationManager.RefreshSection("DisplaysSection");
 
-                NotDefaultConfigNotDefault = null;
+                NotDefaultConfig = null;
 
             }
             catch (ConfigurationErrorsException e)
@@ -201,10 +201,10 @@ namespace ConfigFileUtils
             try // to catch exceptions RAISED by in the bits attempting to READ the config file
                 // and put them into values
             {
-                Configuration NotDefaultConfigNotDefault = ConfigurationManager.OpenMappedExeConfiguration(
+                Configuration NotDefaultConfig = ConfigurationManager.OpenMappedExeConfiguration(
                                         new ExeConfigurationFileMap { ExeConfigFilename = MyConfig.GetConfigFileName(ConfigFileName) },
                                         ConfigurationUserLevel.None);
-                DisplaysSection displaySection = NotDefaultConfigNotDefault.GetSection("DisplaysSection") as DisplaysSection;
+                DisplaysSection displaySection = NotDefaultConfig.GetSection("DisplaysSection") as DisplaysSection;
                 if (displaySection == null)
                     throw new ConfigurationErrorsException("Config DisplaysSection is null");
 
@@ -305,11 +305,11 @@ namespace ConfigFileUtils
                 if (CheckValue)
                 { 
                     displaySection.SectionInformation.ForceSave = true;
-                    NotDefaultConfigNotDefault.Save(ConfigurationSaveMode.Full);
+                    NotDefaultConfig.Save(ConfigurationSaveMode.Full);
                     ConfigurationManager.RefreshSection("DisplaysSection");
                 }
 
-                NotDefaultConfigNotDefault = null;
+                NotDefaultConfig = null;
 
             }
             catch (ConfigurationErrorsException e)
