@@ -107,8 +107,7 @@ namespace ConfigFileUtils
                                     ConfigurationUserLevel.None);
 
 
-            DisplaysHistSection displaySection = NotDefaultConfig.GetSection("DisplaysHistSection") as DisplaysHistSection;
-            return displaySection;
+            return NotDefaultConfig.GetSection("DisplaysHistSection") as DisplaysHistSection;
         }
         public IllumHistorySection GetIlluminanceHistorySection()
         {
@@ -116,8 +115,7 @@ namespace ConfigFileUtils
                                     new ExeConfigurationFileMap { ExeConfigFilename = MyConfig.GetConfigFileName(ConfigFileName) },
                                     ConfigurationUserLevel.None);
 
-            IllumHistorySection illumSection = NotDefaultConfig.GetSection("IlluminanceHistSection") as IllumHistorySection;
-            return illumSection;
+            return NotDefaultConfig.GetSection("IlluminanceHistSection") as IllumHistorySection;
         }
         public UniformityHistorySection GetIUniformityHistorySection()
         {
@@ -125,8 +123,7 @@ namespace ConfigFileUtils
                                     new ExeConfigurationFileMap { ExeConfigFilename = MyConfig.GetConfigFileName(ConfigFileName) },
                                     ConfigurationUserLevel.None);
 
-            UniformityHistorySection uniformitySection = NotDefaultConfig.GetSection("UniformityHistSection") as UniformityHistorySection;
-            return uniformitySection;
+            return NotDefaultConfig.GetSection("UniformityHistSection") as UniformityHistorySection;
         }
 
         public void UpdateUniformityHist(string CalDate, string DisplayNo, string DisplayID, string Uniformity)

@@ -45,9 +45,7 @@ namespace ConfigFileUtils
                                     ConfigurationUserLevel.None);
             // The as-cast yields null both when the section is absent and when it has another
             // type.
-            DisplaysSection displaySection = NotDefaultConfig.GetSection("DisplaysSection") as DisplaysSection;
-
-            return displaySection; // which my be a defined section or null
+            return NotDefaultConfig.GetSection("DisplaysSection") as DisplaysSection; // which my be a defined section or null
         }
 
             // this is to creste it if it is null - ie. in this case add the section DisplaysSection if required
@@ -120,8 +118,7 @@ namespace ConfigFileUtils
                 // iterate the displays
                 foreach (DisplayConfigElement dispElem in displaySection.Displays)
                 {
-                    string dispID = dispElem.DisplayID;
-                    UpdateDisplaySetting(dispID, DisplayVariableName, NewValue);
+                    UpdateDisplaySetting(dispElem.DisplayID, DisplayVariableName, NewValue);
                 }
             }
             else
