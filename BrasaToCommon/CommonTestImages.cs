@@ -18,9 +18,6 @@ namespace BrasaToCommon
         {
             double fractionpatchsize = 0.1;
 
-            // The side is the square root of a tenth of the area; on a 1920x1080 screen that is
-            // sqrt(0.1 * 2073600), about 455 pixels.
-            int PatchSize = (int)(Math.Sqrt(fractionpatchsize * Monitor.ScreenBounds.Width * Monitor.ScreenBounds.Height));
             ScreenPatchForm.StartPosition = FormStartPosition.Manual;
             ScreenPatchForm.Name = "ScreenPatchForm";  // name form so it can be identified
             ScreenPatchForm.FormBorderStyle = FormBorderStyle.None;
@@ -30,6 +27,8 @@ namespace BrasaToCommon
 
             Bitmap MyBitmap = new Bitmap(ScreenPatchForm.ClientRectangle.Width, ScreenPatchForm.ClientRectangle.Height);
 
+            // The side is the square root of a tenth of the area; on a 1920x1080 screen that is
+            // sqrt(0.1 * 2073600), about 455 pixels.
             int SquareWidth = (int)(Math.Sqrt(fractionpatchsize * Monitor.ScreenBounds.Width * Monitor.ScreenBounds.Height));
 
             using (Graphics g = Graphics.FromImage(MyBitmap))
@@ -124,8 +123,7 @@ namespace BrasaToCommon
                     trackbarTG18.Dock = DockStyle.Bottom;
                     trackbarTG18.ValueChanged += new EventHandler(ViewAngleTG18LNDraw);
 
-                    var ccount = trackbarTG18.Value.ToString();
-                    var LabelTG18DLLStart = new Label() { Text = ccount };
+                    var LabelTG18DLLStart = new Label() { Text = trackbarTG18.Value.ToString() };
                     LabelTG18DLLStart.Name = "TG18DLL";
                     LabelTG18DLLStart.Width = TextRenderer.MeasureText("255", LabelTG18DLLStart.Font).Width + 10;
                     LabelTG18DLLStart.Padding = new Padding(5);
@@ -167,7 +165,6 @@ namespace BrasaToCommon
                     trackbar.Dock = DockStyle.Right;
                     trackbar.ValueChanged += new EventHandler(ViewAngle);                 
 
-                    var label = new Label() { Text = "Background Colour" };
                     ViewAngFlowPanel.Height = 30;
                     ViewAngFlowPanel.BorderStyle = BorderStyle.FixedSingle;
                     ViewAngFlowPanel.Dock = DockStyle.Bottom;
