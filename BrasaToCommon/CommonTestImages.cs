@@ -309,9 +309,9 @@ namespace BrasaToCommon
            
             FlowLayoutPanel p = f.Controls.Find("TG18FlowPanel", true).FirstOrDefault() as FlowLayoutPanel;
             TrackBar tb = p.Controls.Find("trackBar", true).FirstOrDefault() as TrackBar;
-            Label LabelJND = p.Controls.Find("TG18DLL", true).FirstOrDefault() as Label;
+            Label LabelTG18DLL = p.Controls.Find("TG18DLL", true).FirstOrDefault() as Label;
             // The label shows the grey level being drawn; a slider value of 4 gives 60.
-            LabelJND.Text = (tb.Value*15).ToString();
+            LabelTG18DLL.Text = (tb.Value*15).ToString();
 
             DrawPatch(f, tb.Value * 15, 51);
         }
