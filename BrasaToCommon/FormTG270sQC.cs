@@ -24,7 +24,7 @@ namespace BrasaToCommon
         /// This handler is subscribed by name in InitializeComponent, so renaming it means updating
         /// the Load subscription there.
         /// </summary>
-        private void FormTG18_Load(object sender, EventArgs e)
+        private void FormTG270sQC_Load(object sender, EventArgs e)
         {
             // Make the panel square and as wide as its background image.
             panelTG270sQC.Size = new Size(panelTG270sQC.BackgroundImage.Size.Width, panelTG270sQC.BackgroundImage.Size.Width);
@@ -35,9 +35,9 @@ namespace BrasaToCommon
             // Maximizing after the client is sized raises SizeChanged, which moves the panel to
             // the center.
             WindowState = FormWindowState.Maximized;
-        } //*** End of Method FormTG18_Load.
+        } //*** End of Method FormTG270sQC_Load.
 
-        private void FormTG18_SizeChanged(object sender, EventArgs e)
+        private void FormTG270sQC_SizeChanged(object sender, EventArgs e)
         {
             // Keep the panel centered in the client area.
             int x = (this.ClientSize.Width / 2) - (panelTG270sQC.Size.Width / 2);
@@ -45,7 +45,7 @@ namespace BrasaToCommon
             // so the panel overhangs top and bottom.
             int y = (this.ClientSize.Height / 2) - (panelTG270sQC.Size.Height / 2);
             panelTG270sQC.Location = new Point(x, y);
-        } //*** End of Method FormTG18_SizeChanged.
+        } //*** End of Method FormTG270sQC_SizeChanged.
 
         protected override void Dispose(bool disposing)
         {
@@ -92,8 +92,8 @@ namespace BrasaToCommon
             this.SizeGripStyle = SizeGripStyle.Show;
             this.Text = "DORVOMEX-TG270-sQC";
             this.TopMost = true;
-            this.Load += new EventHandler(this.FormTG18_Load);
-            this.SizeChanged += new EventHandler(this.FormTG18_SizeChanged);
+            this.Load += new EventHandler(this.FormTG270sQC_Load);
+            this.SizeChanged += new EventHandler(this.FormTG270sQC_SizeChanged);
             this.ResumeLayout(false);
             this.PerformLayout();
         } //*** End of Method InitializeComponent.
