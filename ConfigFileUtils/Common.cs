@@ -22,8 +22,7 @@ namespace ConfigFileUtils
         public static string GetLogFilePath()
         {
             string LogFileName ="PeldeFenLog.log";
-            string LogFilePath = Path.Combine(GetDataDirPath(), LogFileName);
-            return LogFilePath;
+            return Path.Combine(GetDataDirPath(), LogFileName);
         }
 
         public static string GetDataDirPath()
