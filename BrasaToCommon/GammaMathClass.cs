@@ -81,34 +81,34 @@ namespace BrasaToCommon
 
             #region cubic spline interpolate measured Lum and convert to JND 
             // create array of input x values
-            double[] temp0 = new double[count];
+            double[] ddlValues = new double[count];
             for (int i = 0; i < count; i++)
             {
-                temp0[i] = mGSDF.Cal.DDL[i];
+                ddlValues[i] = mGSDF.Cal.DDL[i];
             }
             // create array of input y values
-            double[] temp1 = new double[count];
-            double[] temp2 = new double[count];
-            double[] temp3 = new double[count];
+            double[] redValues = new double[count];
+            double[] greenValues = new double[count];
+            double[] blueValues = new double[count];
 
             for (int i = 0; i < count; i++)
             {
-                temp1[i] = mGSDF.Cal.RGBCIE[i].R;
+                redValues[i] = mGSDF.Cal.RGBCIE[i].R;
             }
             for (int i = 0; i < count; i++)
             {
-                temp2[i] = mGSDF.Cal.RGBCIE[i].G;
+                greenValues[i] = mGSDF.Cal.RGBCIE[i].G;
             }
             for (int i = 0; i < count; i++)
             {
-                temp3[i] = mGSDF.Cal.RGBCIE[i].B;
+                blueValues[i] = mGSDF.Cal.RGBCIE[i].B;
             }
 
             // cubic spline interpolate the input arrays
-            var _splineLum = Interpolate.CubicSpline(temp0, mGSDF.Cal.Luminance);
-            var _splineR = Interpolate.CubicSpline(temp0, temp1);
-            var _splineG = Interpolate.CubicSpline(temp0, temp2);
-            var _splineB = Interpolate.CubicSpline(temp0, temp3);
+            var _splineLum = Interpolate.CubicSpline(ddlValues, mGSDF.Cal.Luminance);
+            var _splineR = Interpolate.CubicSpline(ddlValues, redValues);
+            var _splineG = Interpolate.CubicSpline(ddlValues, greenValues);
+            var _splineB = Interpolate.CubicSpline(ddlValues, blueValues);
 
             // create and fill arrays for plotting
             double g = 0;
@@ -117,7 +117,7 @@ namespace BrasaToCommon
                 // Maps ramp position i onto the DDL scale 0..GammaCorrectionPairs-1. Example: 256
                 // pairs and GammaArrayLen 1024 give g = 1023*255/1023 = 255 at the last index, so
                 // the splines are sampled over the full DDL range.
-                g = ((double)(i) * (double)(mGSDF.GammaCorrectionPairs - 1)) / (double)(mGSDF.GammaArrayLen - 1);
+                g = ((double)(i) * (mGSDF.GammaCorrectionPairs - 1)) / (mGSDF.GammaArrayLen - 1);
                 // create arrays of interpolated measured Lum points
                 mGSDF.InterpolatedMeasuredLum[i] = _splineLum.Interpolate(g);
                 mGSDF.InterpolatedMeasuredRGB[i] = new i1d3Photometer.RGBCIE1931() { R = _splineR.Interpolate(g), G = _splineG.Interpolate(g), B = _splineB.Interpolate(g) };
@@ -153,8 +153,7 @@ namespace BrasaToCommon
             // InterpolatedMeasuredRGB and the JND limits it fills.
             CalIdealCurve(ref mGSDF,ApplyD65ColourCorrection);
 
-            RAMP rampCorrectedGamma = new RAMP();
-            rampCorrectedGamma = mGSDF.InitRAMP();
+            RAMP rampCorrectedGamma = mGSDF.InitRAMP();
 
             // fill the correction arrays
             int fi;
@@ -293,10 +292,8 @@ namespace BrasaToCommon
             double k07 = 0.14710899;
             double k08 = -0.017046845;
 
-            double ret = k00 + k01 * Math.Log10(Luminance) + k02 * Math.Pow(Math.Log10(Luminance), 2) + k03 * Math.Pow(Math.Log10(Luminance), 3) + k04 * Math.Pow(Math.Log10(Luminance), 4) +
-                          k05 * Math.Pow(Math.Log10(Luminance), 5) + k06 * Math.Pow(Math.Log10(Luminance), 6) + k07 * Math.Pow(Math.Log10(Luminance), 7) + k08 * Math.Pow(Math.Log10(Luminance), 8);
-
-            return ret;
+            return k00 + k01 * Math.Log10(Luminance) + k02 * Math.Pow(Math.Log10(Luminance), 2) + k03 * Math.Pow(Math.Log10(Luminance), 3) + k04 * Math.Pow(Math.Log10(Luminance), 4) +
+                   k05 * Math.Pow(Math.Log10(Luminance), 5) + k06 * Math.Pow(Math.Log10(Luminance), 6) + k07 * Math.Pow(Math.Log10(Luminance), 7) + k08 * Math.Pow(Math.Log10(Luminance), 8);
         }
 
         /// <summary>
