@@ -328,8 +328,7 @@ namespace ConfigFileUtils
         {
             int i, v1;
             string tempStr;
-            // A second instance with the same name; it resets the shared static field to the value
-            // it already holds.
+            // A second instance for the same config file.
             DisplaysConfig mDispConf = new DisplaysConfig(ConfigFileName);
 
             //READ RED --------------------
