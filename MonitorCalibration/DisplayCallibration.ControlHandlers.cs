@@ -92,7 +92,7 @@ namespace MonitorCalibration
         /// </summary>
         private void buttonPrintReport_Click(object sender, EventArgs e)
         {
-            GSDF[] Records = GetGSDFFrolFileForDebug("Report.bin");
+            GSDF[] Records = GetGSDFFromFile("Report.bin");
             if (Records == null)
             {
                 MessageBox.Show("There is no report yet. Calibrate and check a display first.", "Print Report", MessageBoxButtons.OK, MessageBoxIcon.Information);

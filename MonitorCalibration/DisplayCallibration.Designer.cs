@@ -70,7 +70,7 @@ namespace MonitorCalibration
             this.tabControlCal = new TabControl();
             this.tabPageSetUp = new TabPage();
             this.groupBox2 = new GroupBox();
-            this.labelDisplayCalFactCheckBox = new Label();
+            this.labelDisplayCalFactComboBox = new Label();
             this.comboBoxSelectDisplayCalFactors = new ComboBox();
             this.checkBoxSetSameCalFacgtorsForAll = new CheckBox();
             this.labelLamb = new Label();
@@ -395,7 +395,7 @@ namespace MonitorCalibration
             this.tabPageSetUp.Size = new Size(972, 872);
             this.tabPageSetUp.Text = "Set Up";
             // groupBox2
-            this.groupBox2.Controls.Add(this.labelDisplayCalFactCheckBox);
+            this.groupBox2.Controls.Add(this.labelDisplayCalFactComboBox);
             this.groupBox2.Controls.Add(this.comboBoxSelectDisplayCalFactors);
             this.groupBox2.Controls.Add(this.checkBoxSetSameCalFacgtorsForAll);
             this.groupBox2.Controls.Add(this.labelLamb);
@@ -416,11 +416,11 @@ namespace MonitorCalibration
             this.groupBox2.Name = "groupBox2";
             this.groupBox2.Size = new Size(470, 250);
             this.groupBox2.Text = "Calibration Factors";
-            // labelDisplayCalFactCheckBox
-            this.labelDisplayCalFactCheckBox.AutoSize = true;
-            this.labelDisplayCalFactCheckBox.Location = new Point(12, 26);
-            this.labelDisplayCalFactCheckBox.Name = "labelDisplayCalFactCheckBox";
-            this.labelDisplayCalFactCheckBox.Text = "Factors for display";
+            // labelDisplayCalFactComboBox
+            this.labelDisplayCalFactComboBox.AutoSize = true;
+            this.labelDisplayCalFactComboBox.Location = new Point(12, 26);
+            this.labelDisplayCalFactComboBox.Name = "labelDisplayCalFactComboBox";
+            this.labelDisplayCalFactComboBox.Text = "Factors for display";
             // comboBoxSelectDisplayCalFactors
             this.comboBoxSelectDisplayCalFactors.DropDownStyle = ComboBoxStyle.DropDownList;
             this.comboBoxSelectDisplayCalFactors.Location = new Point(150, 22);

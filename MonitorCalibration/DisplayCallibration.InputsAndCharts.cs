@@ -651,7 +651,7 @@ namespace MonitorCalibration
             if (checkBoxSetSameCalFacgtorsForAll.Checked)
             {
                 comboBoxSelectDisplayCalFactors.Hide();
-                labelDisplayCalFactCheckBox.Hide();
+                labelDisplayCalFactComboBox.Hide();
                 comboBoxSelectDisplayCalFactors.Enabled = false;
                 // With "same for all" checked, the current values are written with an empty device
                 // ID and the flag set to true. The application of that write is left to
@@ -695,7 +695,7 @@ namespace MonitorCalibration
             else
             {
                 comboBoxSelectDisplayCalFactors.Show();
-                labelDisplayCalFactCheckBox.Show();
+                labelDisplayCalFactComboBox.Show();
                 comboBoxSelectDisplayCalFactors.Enabled = true;
             }
 

@@ -307,10 +307,9 @@ namespace MonitorCalibration
         /// Loads a saved GSDF list from the common application data folder; it returns null when
         /// the list is empty.
         /// </summary>
-        private GSDF[] GetGSDFFrolFileForDebug(string BinFileName)
+        private GSDF[] GetGSDFFromFile(string BinFileName)
         {
-            string appDataPath = "";
-            appDataPath = Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"SylaNor\");
+            string appDataPath = Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"SylaNor\");
             Directory.CreateDirectory(appDataPath);
 
             string BinFilePath = Path.Combine(appDataPath, BinFileName);

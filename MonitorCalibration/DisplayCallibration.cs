@@ -77,7 +77,7 @@ namespace MonitorCalibration
         private TextBox textBoxLmaxPassCriteria;
         private TextBox textBoxLumRatioPassCriteria;
         private GroupBox groupBox2;
-        private Label labelDisplayCalFactCheckBox;
+        private Label labelDisplayCalFactComboBox;
         private ComboBox comboBoxSelectDisplayCalFactors;
         private CheckBox checkBoxSetSameCalFacgtorsForAll;
         private TextBox textBoxLmin;
@@ -220,13 +220,13 @@ namespace MonitorCalibration
                 if (checkBoxSetSameCalFacgtorsForAll.Checked)
                 {
                     comboBoxSelectDisplayCalFactors.Hide();
-                    labelDisplayCalFactCheckBox.Hide();
+                    labelDisplayCalFactComboBox.Hide();
                 }
 
                 else
                 {
                     comboBoxSelectDisplayCalFactors.Show();
-                    labelDisplayCalFactCheckBox.Show();
+                    labelDisplayCalFactComboBox.Show();
                 }
 
 
